@@ -1,0 +1,454 @@
+using System;
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+
+namespace BriviLin
+{
+    public partial class CBaken
+    {
+        private string m_sRaceKeyString;
+
+        private bool m_bSouNagashi;
+
+        private bool m_bMulti;
+
+        private byte m_bytPollType;
+
+        private int m_intHoushiki;
+
+        private int m_intShikibetsu;
+
+        private int m_lNumUnit;
+
+        private byte[] m_bytKaimeFlags;
+
+        public CBaken()
+        {
+            m_bytKaimeFlags = new byte[7];
+            m_sRaceKeyString = "";
+            m_bSouNagashi = false;
+            m_bMulti = false;
+            m_intHoushiki = 0;
+            m_intShikibetsu = 0;
+            m_lNumUnit = 0;
+        }
+
+        public string GetRaceKeyString()
+        {
+            return m_sRaceKeyString;
+        }
+
+        public void SetRaceKeyString(string RHS)
+        {
+            m_sRaceKeyString = RHS;
+        }
+
+        public string GetJyoCD()
+        {
+            int m_sRaceKeyStringLength, idx;
+            string JyoCD = "";
+
+            idx = 0;
+            m_sRaceKeyStringLength = m_sRaceKeyString.Length;
+
+            if (idx < m_sRaceKeyStringLength)
+            {
+                while (true)
+                {
+                    switch (idx)
+                    {
+                        case 0:
+                        case 1:
+                            JyoCD = JyoCD + m_sRaceKeyString[idx];
+                            break;
+                    }
+                    idx = idx + 1;
+                    if (idx >= m_sRaceKeyStringLength)
+                        break;
+                }
+            }
+
+            return JyoCD;
+        }
+
+        public void SetJyoCD(string RHS)
+        {
+            int m_sRaceKeyStringLength, idx;
+            string strJyoCD = "";
+
+            idx = 0;
+            m_sRaceKeyStringLength = m_sRaceKeyString.Length;
+
+            if (idx < m_sRaceKeyStringLength)
+            {
+                while (true)
+                {
+                    switch (idx)
+                    {
+                        case 0:
+                        case 1:
+                            strJyoCD = strJyoCD + RHS[idx];
+                            break;
+                        default:
+                            strJyoCD = strJyoCD + m_sRaceKeyString[idx];
+                            break;
+                    }
+                    idx = idx + 1;
+                    if (idx >= m_sRaceKeyStringLength)
+                        break;
+                }
+            }
+        }
+
+        public string GetYear()
+        {
+            int m_sRaceKeyStringLength, idx;
+            string Year = "";
+
+            idx = 0;
+            m_sRaceKeyStringLength = m_sRaceKeyString.Length;
+
+            if (idx < m_sRaceKeyStringLength)
+            {
+                while (true)
+                {
+                    switch (idx)
+                    {
+                        case 2:
+                        case 3:
+                        case 4:
+                        case 5:
+                            Year = Year + m_sRaceKeyString[idx];
+                            break;
+                    }
+                    idx = idx + 1;
+                    if (idx >= m_sRaceKeyStringLength)
+                        break;
+                }
+            }
+
+            return Year;
+        }
+
+        public void SetYear(string RHS)
+        {
+            int m_sRaceKeyStringLength, idx;
+            string strYear = "";
+
+            idx = 0;
+            m_sRaceKeyStringLength = m_sRaceKeyString.Length;
+
+            if (idx < m_sRaceKeyStringLength)
+            {
+                while (true)
+                {
+                    switch (idx)
+                    {
+                        case 2:
+                        case 3:
+                        case 4:
+                        case 5:
+                            strYear = strYear + RHS[idx];
+                            break;
+                        default:
+                            strYear = strYear + m_sRaceKeyString[idx];
+                            break;
+                    }
+                    idx = idx + 1;
+                    if (idx >= m_sRaceKeyStringLength)
+                        break;
+                }
+            }
+        }
+
+        public string GetKaiji()
+        {
+            int m_sRaceKeyStringLength, idx;
+            string Kaiji = "";
+
+            idx = 0;
+            m_sRaceKeyStringLength = m_sRaceKeyString.Length;
+
+            if (idx < m_sRaceKeyStringLength)
+            {
+                while (true)
+                {
+                    switch (idx)
+                    {
+                        case 6:
+                        case 7:
+                            Kaiji = Kaiji + m_sRaceKeyString[idx];
+                            break;
+                    }
+                    idx = idx + 1;
+                    if (idx >= m_sRaceKeyStringLength)
+                        break;
+                }
+            }
+
+            return Kaiji;
+        }
+
+        public void SetKaiji(string RHS)
+        {
+            int m_sRaceKeyStringLength, idx;
+            string strKaiji = "";
+
+            idx = 0;
+            m_sRaceKeyStringLength = m_sRaceKeyString.Length;
+
+            if (idx < m_sRaceKeyStringLength)
+            {
+                while (true)
+                {
+                    switch (idx)
+                    {
+                        case 6:
+                        case 7:
+                            strKaiji = strKaiji + RHS[idx];
+                            break;
+                        default:
+                            strKaiji = strKaiji + m_sRaceKeyString[idx];
+                            break;
+                    }
+                    idx = idx + 1;
+                    if (idx >= m_sRaceKeyStringLength)
+                        break;
+                }
+            }
+        }
+
+        public string GetNichiji()
+        {
+            int m_sRaceKeyStringLength, idx;
+            string Nichiji = "";
+
+            idx = 0;
+            m_sRaceKeyStringLength = m_sRaceKeyString.Length;
+
+            if (idx < m_sRaceKeyStringLength)
+            {
+                while (true)
+                {
+                    switch (idx)
+                    {
+                        case 8:
+                        case 9:
+                            Nichiji = Nichiji + m_sRaceKeyString[idx];
+                            break;
+                    }
+                    idx = idx + 1;
+                    if (idx >= m_sRaceKeyStringLength)
+                        break;
+                }
+            }
+
+            return Nichiji;
+        }
+
+        public void SetNichiji(string RHS)
+        {
+            int m_sRaceKeyStringLength, idx;
+            string strNichiji = "";
+
+            idx = 0;
+            m_sRaceKeyStringLength = m_sRaceKeyString.Length;
+
+            if (idx < m_sRaceKeyStringLength)
+            {
+                while (true)
+                {
+                    switch (idx)
+                    {
+                        case 8:
+                        case 9:
+                            strNichiji = strNichiji + RHS[idx];
+                            break;
+                        default:
+                            strNichiji = strNichiji + m_sRaceKeyString[idx];
+                            break;
+                    }
+                    idx = idx + 1;
+                    if (idx >= m_sRaceKeyStringLength)
+                        break;
+                }
+            }
+        }
+
+        public string GetR()
+        {
+            int m_sRaceKeyStringLength, idx;
+            string R = "";
+
+            idx = 0;
+            m_sRaceKeyStringLength = m_sRaceKeyString.Length;
+
+            if (idx < m_sRaceKeyStringLength)
+            {
+                while (true)
+                {
+                    switch (idx)
+                    {
+                        case 10:
+                        case 11:
+                            R = R + m_sRaceKeyString[idx];
+                            break;
+                    }
+                    idx = idx + 1;
+                    if (idx >= m_sRaceKeyStringLength)
+                        break;
+                }
+            }
+
+            return R;
+        }
+
+        public void SetR(string RHS)
+        {
+            int m_sRaceKeyStringLength, idx;
+            string strR = "";
+
+            idx = 0;
+            m_sRaceKeyStringLength = m_sRaceKeyString.Length;
+
+            if (idx < m_sRaceKeyStringLength)
+            {
+                while (true)
+                {
+                    strR = strR + m_sRaceKeyString[idx];
+                    idx = idx + 1;
+                    if (idx >= m_sRaceKeyStringLength)
+                        break;
+                }
+            }
+        }
+
+        [return: MarshalAs(UnmanagedType.U1)]
+        public bool GetSouNagashi()
+        {
+            return m_bSouNagashi;
+        }
+
+        public void SetSouNagashi([MarshalAs(UnmanagedType.U1)] bool RHS)
+        {
+            m_bSouNagashi = RHS;
+        }
+
+        [return: MarshalAs(UnmanagedType.U1)]
+        public bool GetMulti()
+        {
+            return m_bMulti;
+        }
+
+        public void SetMulti([MarshalAs(UnmanagedType.U1)] bool RHS)
+        {
+            m_bMulti = RHS;
+        }
+
+        public int GetHoushiki()
+        {
+            return m_intHoushiki;
+        }
+
+        public void SetHoushiki(int RHS)
+        {
+            m_intHoushiki = RHS;
+        }
+
+        public int GetShikibetsu()
+        {
+            return m_intShikibetsu;
+        }
+
+        public void SetShikibetsu(int RHS)
+        {
+            m_intShikibetsu = RHS;
+        }
+
+        public int GetNumUnit()
+        {
+            return m_lNumUnit;
+        }
+
+        public void SetNumUnit(int RHS)
+        {
+            m_lNumUnit = RHS;
+        }
+
+        public string GetKaimeBitString()
+        {
+            string strKaimeBitString = null;
+            uint i;
+            int j;
+
+            j = 0;
+            do
+            {
+                i = (uint)(j * 18);
+                var k = 18u;
+                do
+                {
+                    if ((m_bytKaimeFlags[(int)(i >> 3)] & (int)Math.Pow(2, (double)(7u - (i & 7u)))) != 0)
+                        strKaimeBitString = strKaimeBitString + "1";
+                    else
+                        strKaimeBitString = strKaimeBitString + "0";
+                    i += 1u;
+                    k -= 1u;
+                } while (k > 0u);
+                j = j + 1;
+            } while (j < 3);
+
+            return strKaimeBitString;
+        }
+
+        public void SetReadableString(string RHS)
+        {
+            int i = 0, m_sRaceKeyStringLength = 0;
+            int l = 0, dblKaimeIndex, dblCount;
+
+            m_sRaceKeyString = RHS.Substring(0, 12);
+            m_intHoushiki = Convert.ToInt32(RHS.Substring(12, 2));
+            m_intShikibetsu = Convert.ToInt32(RHS.Substring(14, 2));
+
+            if (Convert.ToInt32(RHS.Substring(16, 1)) != 0)
+                m_bSouNagashi = true;
+            else
+                m_bSouNagashi = false;
+
+            if (Convert.ToInt32(RHS.Substring(17, 1)) != 0)
+                m_bMulti = true;
+            else
+                m_bMulti = false;
+
+            m_lNumUnit = Convert.ToInt32(RHS.Substring(18, 5));
+
+            dblKaimeIndex = 0;
+            dblCount = 23;
+            while (true)
+            {
+                i = 0;
+                m_sRaceKeyStringLength = dblCount;
+                while (true)
+                {
+                    l = i + 1;
+                    SetKaime(dblKaimeIndex + 1, l, RHS.Substring(m_sRaceKeyStringLength, 1) == "1");
+                    i = l;
+                    m_sRaceKeyStringLength++;
+
+                    if (i >= 18)
+                        break;
+                }
+                dblKaimeIndex = dblKaimeIndex + 1;
+                dblCount = m_sRaceKeyStringLength;
+
+                if (m_sRaceKeyStringLength >= 77)
+                    break;
+            }
+        }
+
+        public byte[] GetUmabanWakubanBits()
+        {
+            return m_bytKaimeFlags;
+        }
+    }
+}

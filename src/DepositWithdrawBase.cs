@@ -1,0 +1,171 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Text;
+using System.Web;
+using System.Windows.Forms;
+using System.Net.Http;
+using System.Runtime.Serialization.Json;
+
+namespace BriviLin
+{
+    public class DepositWithdrawBase : IpatBase
+    {
+        protected string sokuPatAuthenticationInfomation;
+        protected string mParameter;
+        protected string bankCode;
+        protected string cookie;
+
+        public DepositWithdrawBase(SubscriberInformation subscriberInformation) : base(subscriberInformation)
+        {
+        }
+
+        public int sendScreenFrameRequest()
+        {
+            HttpResponseMessage httpResponseMessage = null;
+            string str = null;
+            try
+            {
+                Dictionary<string, string> dictionary = new Dictionary<string, string>();
+                dictionary.Add("reqid", "1002");
+                dictionary.Add("inetid", this.subscriberInformation.inetId);
+                dictionary.Add("uh", this.subscriberInformation.operationDate);
+                dictionary.Add("u", this.subscriberInformation.userInformation);
+                dictionary.Add("nm", this.subscriberInformation.memberType);
+                dictionary.Add("mzj", this.subscriberInformation.balanceInformation);
+                dictionary.Add("fidf", "1");
+                FormUrlEncodedContent content = new FormUrlEncodedContent(dictionary);
+                httpResponseMessage = httpClient.PostAsync("https://www.ipat.jra.go.jp/2017/pw_890_i.cgi", content).Result;
+                if (httpResponseMessage.StatusCode != System.Net.HttpStatusCode.OK)
+                {
+                    this.errorInformation = new ErrorInformation();
+                    this.errorInformation.errorMessage = "即PAT入出金処理に失敗しました。通信エラーが発生しました。(601)";
+                    this.errorInformation.resultCode = 601;
+                    new ErrorScreen(this.errorInformation).initialDisplay(false);
+                    return this.errorInformation.resultCode;
+                }
+                IEnumerable<string> values = null;
+                IEnumerator<string> enumerator = null;
+                if (httpResponseMessage.Headers.TryGetValues("Set-Cookie", out values))
+                {
+                    enumerator = values.GetEnumerator();
+                    if (enumerator.MoveNext())
+                    {
+                        str = enumerator.Current;
+                    }
+                }
+                int startIndex = str.IndexOf("{");
+                int length = str.IndexOf(";") - startIndex;
+                string s = str.Substring(startIndex, length);
+                MemoryStream stream = new MemoryStream(Encoding.GetEncoding("UTF-8").GetBytes(s));
+                ScreenFrameResponse screenFrameResponse = new ScreenFrameResponse();
+                DataContractJsonSerializer serializer = new DataContractJsonSerializer(screenFrameResponse.GetType());
+                screenFrameResponse = (ScreenFrameResponse)serializer.ReadObject(stream);
+                this.sokuPatAuthenticationInfomation = screenFrameResponse.nbc;
+            }
+            catch (Exception exception)
+            {
+                this.errorInformation = new ErrorInformation();
+                this.errorInformation.errorMessage = "即PAT入出金処理に失敗しました。通信エラーが発生しました。(601)";
+                this.errorInformation.resultCode = 601;
+                new ErrorScreen(this.errorInformation).initialDisplay(false);
+                return this.errorInformation.resultCode;
+            }
+            return 0;
+        }
+
+        public int getDepositWithdrawMenuScreen()
+        {
+            ErrorScreen errorScreen;
+            try
+            {
+                Uri location = null;
+                string str = null;
+                HttpResponseMessage httpResponseMessage = null;
+                System.Net.Http.Headers.HttpHeaders headers = null;
+                Dictionary<string, string> dictionary = new Dictionary<string, string>();
+                dictionary.Add("inetid", this.subscriberInformation.inetId);
+                dictionary.Add("uh", this.subscriberInformation.operationDate);
+                dictionary.Add("u", this.subscriberInformation.userInformation);
+                dictionary.Add("nbc", this.sokuPatAuthenticationInfomation);
+                dictionary.Add("i", this.subscriberInformation.subscriberNumber);
+                dictionary.Add("nbf", this.subscriberInformation.memberType.Substring(0, 1));
+                dictionary.Add("mpnf", this.subscriberInformation.memberType.Substring(1, 1));
+                dictionary.Add("local", "3");
+                FormUrlEncodedContent content = new FormUrlEncodedContent(dictionary);
+                string requestUri = string.Format("https://un.sp.jra.go.jp/jraaccount{0}/menu", this.bankCode);
+                httpResponseMessage = httpClient.PostAsync(requestUri, content).Result;
+                if (httpResponseMessage.StatusCode != System.Net.HttpStatusCode.Found)
+                {
+                    this.errorInformation = new ErrorInformation();
+                    this.errorInformation.errorMessage = "即PAT入出金処理に失敗しました。通信エラーが発生しました。(601)";
+                    this.errorInformation.resultCode = 601;
+                    new ErrorScreen(this.errorInformation).initialDisplay(false);
+                    return this.errorInformation.resultCode;
+                }
+                location = httpResponseMessage.Headers.Location;
+                string str2 = null;
+                headers = httpResponseMessage.Headers;
+                IEnumerable<string> values = null;
+                IEnumerator<string> enumerator = null;
+                if (headers.TryGetValues("Set-Cookie", out values))
+                {
+                    enumerator = values.GetEnumerator();
+                    if (enumerator.MoveNext())
+                    {
+                        str2 = enumerator.Current;
+                    }
+                }
+                httpClient.DefaultRequestHeaders.Add("Cookie", str2);
+                httpResponseMessage = httpClient.GetAsync(location).Result;
+                if (httpResponseMessage.StatusCode != System.Net.HttpStatusCode.OK)
+                {
+                    this.errorInformation = new ErrorInformation();
+                    this.errorInformation.errorMessage = "即PAT入出金処理に失敗しました。通信エラーが発生しました。(601)";
+                    this.errorInformation.resultCode = 601;
+                    errorScreen = new ErrorScreen(this.errorInformation);
+                    errorScreen.initialDisplay(false);
+                    return this.errorInformation.resultCode;
+                }
+                byte[] buffer = httpResponseMessage.Content.ReadAsByteArrayAsync().Result;
+                string html = Encoding.GetEncoding("SHIFT_JIS").GetString(buffer);
+                WebBrowser browser = new WebBrowser();
+                browser.DocumentText = html;
+                while (browser.ReadyState != WebBrowserReadyState.Complete)
+                {
+                    Application.DoEvents();
+                }
+                if (browser.DocumentTitle.Contains("エラー"))
+                {
+                    this.errorInformation = new ErrorInformation();
+                    this.errorInformation.errorMessage = "即PAT入出金処理に失敗しました。(602)";
+                    this.errorInformation.resultCode = 602;
+                    new ErrorScreen(this.errorInformation).initialDisplay(false);
+                    return this.errorInformation.resultCode;
+                }
+                httpClient.DefaultRequestHeaders.Remove("Cookie");
+                this.mParameter = System.Web.HttpUtility.ParseQueryString(location.Query).Get("m");
+                this.cookie = null;
+                headers = httpResponseMessage.Headers;
+                if (headers.TryGetValues("Set-Cookie", out values))
+                {
+                    enumerator = values.GetEnumerator();
+                    if (enumerator.MoveNext())
+                    {
+                        this.cookie = enumerator.Current;
+                    }
+                }
+            }
+            catch (Exception exception)
+            {
+                this.errorInformation = new ErrorInformation();
+                this.errorInformation.errorMessage = "即PAT入出金処理に失敗しました。通信エラーが発生しました。(601)";
+                this.errorInformation.resultCode = 601;
+                new ErrorScreen(this.errorInformation).initialDisplay(false);
+                return this.errorInformation.resultCode;
+            }
+            return 0;
+        }
+
+    }
+}

@@ -1,0 +1,252 @@
+using System;
+using System.Collections.Generic;
+using System.Text;
+using System.Web;
+using System.Windows.Forms;
+using System.Net.Http;
+using System.Runtime.Serialization.Json;
+using System.Threading;
+
+namespace BriviLin
+{
+    public class BalanceTransitionInformation
+    {
+        private string beforeBalanceInformationValue;
+        private string afterBalanceInformationValue;
+
+        public string beforeBalanceInformation
+        {
+            get { return this.beforeBalanceInformationValue; }
+            set { this.beforeBalanceInformationValue = value; }
+        }
+
+
+        public string afterBalanceInformation
+        {
+            get { return this.afterBalanceInformationValue; }
+            set { this.afterBalanceInformationValue = value; }
+        }
+    }
+
+    public partial class DepositController : DepositWithdrawBase
+    {
+        private BalanceTransitionInformation balanceTransitionInformation;
+
+        public DepositController(SubscriberInformation subscriberInformation) : base(subscriberInformation)
+        {
+            this.balanceTransitionInformation = new BalanceTransitionInformation();
+        }
+
+        public int deposit()
+        {
+            //初期処理
+            int resultCode = this.getInitialScreen();
+            if (resultCode != 0)
+            {
+                return resultCode;
+            }
+
+            //認証要求
+            resultCode = this.sendAuthenticationRequest(false);
+            if (resultCode != 0)
+            {
+                return resultCode;
+            }
+
+            this.bankCode = this.subscriberInformation.memberType.Substring(2, 4);
+
+            this.balanceTransitionInformation.beforeBalanceInformation = this.subscriberInformation.balanceInformation;
+
+            resultCode = this.sendScreenFrameRequest();
+            if (resultCode != 0)
+            {
+                return resultCode;
+            }
+            resultCode = this.getDepositWithdrawMenuScreen();
+            if (resultCode != 0)
+            {
+                return resultCode;
+            }
+            resultCode = this.getDepositInitialDisplay();
+            if (resultCode != 0)
+            {
+                return resultCode;
+            }
+            resultCode = this.sendDepositAmountScreen();
+            if (resultCode != 0)
+            {
+                return resultCode;
+            }
+            resultCode = this.sendDepositOrderScreen();
+            if (resultCode != 0)
+            {
+                return resultCode;
+            }
+
+            Thread.Sleep(10000);
+            //認証要求
+            resultCode = this.sendAuthenticationRequest(true);
+            if (resultCode != 0)
+            {
+                return resultCode;
+            }
+
+            this.balanceTransitionInformation.afterBalanceInformation = this.subscriberInformation.balanceInformation;
+            this.balanceTransitionDisplay();
+            return 0;
+        }
+
+        public int getDepositInitialDisplay()
+        {
+            ErrorScreen errorScreen;
+            try
+            {
+                HttpResponseMessage httpResponseMessage = null;
+                Dictionary<string, string> dictionary = new Dictionary<string, string>();
+                dictionary.Add("COMMAND", string.Empty);
+                dictionary.Add("m", this.mParameter);
+                FormUrlEncodedContent content = new FormUrlEncodedContent(dictionary);
+                content.Headers.Add("Cookie", this.cookie);
+                string requestUri = string.Format("https://un.sp.jra.go.jp/jraaccount{0}/nyukin", this.bankCode);
+                httpResponseMessage = httpClient.PostAsync(requestUri, content).Result;
+                if (httpResponseMessage.StatusCode != System.Net.HttpStatusCode.OK)
+                {
+                    this.errorInformation = new ErrorInformation();
+                    this.errorInformation.errorMessage = "即PAT入金処理に失敗しました。通信エラーが発生しました。(701)";
+                    this.errorInformation.resultCode = 701;
+                    new ErrorScreen(this.errorInformation).initialDisplay(false);
+                    return this.errorInformation.resultCode;
+                }
+                byte[] buffer = httpResponseMessage.Content.ReadAsByteArrayAsync().Result;
+                string html = Encoding.GetEncoding("SHIFT_JIS").GetString(buffer);
+                WebBrowser browser = new WebBrowser();
+                browser.DocumentText = html;
+                while (browser.ReadyState != WebBrowserReadyState.Complete)
+                {
+                    Application.DoEvents();
+                }
+                if (browser.DocumentTitle.Contains("エラー"))
+                {
+                    this.errorInformation = new ErrorInformation();
+                    this.errorInformation.errorMessage = "即PAT入金処理に失敗しました。(702)";
+                    this.errorInformation.resultCode = 702;
+                    errorScreen = new ErrorScreen(this.errorInformation);
+                    errorScreen.initialDisplay(false);
+                    return this.errorInformation.resultCode;
+                }
+            }
+            catch (Exception exception)
+            {
+                this.errorInformation = new ErrorInformation();
+                this.errorInformation.errorMessage = "即PAT入金処理に失敗しました。通信エラーが発生しました。(701)";
+                this.errorInformation.resultCode = 701;
+                new ErrorScreen(this.errorInformation).initialDisplay(false);
+                return this.errorInformation.resultCode;
+            }
+            return 0;
+        }
+
+        public int sendDepositAmountScreen()
+        {
+            ErrorScreen errorScreen;
+            try
+            {
+                HttpResponseMessage httpResponseMessage = null;
+                Dictionary<string, string> dictionary = new Dictionary<string, string>();
+                dictionary.Add("COMMAND", "CNFRM");
+                dictionary.Add("m", this.mParameter);
+                dictionary.Add("NYUKIN", this.subscriberInformation.depositAmount);
+                FormUrlEncodedContent content = new FormUrlEncodedContent(dictionary);
+                content.Headers.Add("Cookie", this.cookie);
+                string requestUri = string.Format("https://un.sp.jra.go.jp/jraaccount{0}/nyukin", this.bankCode);
+                httpResponseMessage = httpClient.PostAsync(requestUri, content).Result;
+                if (httpResponseMessage.StatusCode != System.Net.HttpStatusCode.OK)
+                {
+                    this.errorInformation = new ErrorInformation();
+                    this.errorInformation.errorMessage = "即PAT入金処理に失敗しました。通信エラーが発生しました。(701)";
+                    this.errorInformation.resultCode = 701;
+                    new ErrorScreen(this.errorInformation).initialDisplay(false);
+                    return this.errorInformation.resultCode;
+                }
+                byte[] buffer = httpResponseMessage.Content.ReadAsByteArrayAsync().Result;
+                string html = Encoding.GetEncoding("SHIFT_JIS").GetString(buffer);
+                WebBrowser browser = new WebBrowser();
+                browser.DocumentText = html;
+                while (browser.ReadyState != WebBrowserReadyState.Complete)
+                {
+                    Application.DoEvents();
+                }
+                if (browser.DocumentTitle.Contains("エラー"))
+                {
+                    this.errorInformation = new ErrorInformation();
+                    this.errorInformation.errorMessage = "即PAT入金処理に失敗しました。(702)";
+                    this.errorInformation.resultCode = 702;
+                    errorScreen = new ErrorScreen(this.errorInformation);
+                    errorScreen.initialDisplay(false);
+                    return this.errorInformation.resultCode;
+                }
+            }
+            catch (Exception exception)
+            {
+                this.errorInformation = new ErrorInformation();
+                this.errorInformation.errorMessage = "即PAT入金処理に失敗しました。通信エラーが発生しました。(701)";
+                this.errorInformation.resultCode = 701;
+                new ErrorScreen(this.errorInformation).initialDisplay(false);
+                return this.errorInformation.resultCode;
+            }
+            return 0;
+        }
+
+        public int sendDepositOrderScreen()
+        {
+            ErrorScreen errorScreen;
+            try
+            {
+                HttpResponseMessage httpResponseMessage = null;
+                Dictionary<string, string> dictionary = new Dictionary<string, string>();
+                dictionary.Add("COMMAND", "EXEC");
+                dictionary.Add("m", this.mParameter);
+                dictionary.Add("NYUKIN", this.subscriberInformation.depositAmount);
+                dictionary.Add("PASS_WORD", this.subscriberInformation.password);
+                FormUrlEncodedContent content = new FormUrlEncodedContent(dictionary);
+                content.Headers.Add("Cookie", this.cookie);
+                string requestUri = string.Format("https://un.sp.jra.go.jp/jraaccount{0}/nyukin", this.bankCode);
+                httpResponseMessage = httpClient.PostAsync(requestUri, content).Result;
+                if (httpResponseMessage.StatusCode != System.Net.HttpStatusCode.OK)
+                {
+                    this.errorInformation = new ErrorInformation();
+                    this.errorInformation.errorMessage = "即PAT入金処理に失敗しました。通信エラーが発生しました。(701)";
+                    this.errorInformation.resultCode = 701;
+                    new ErrorScreen(this.errorInformation).initialDisplay(false);
+                    return this.errorInformation.resultCode;
+                }
+                byte[] buffer = httpResponseMessage.Content.ReadAsByteArrayAsync().Result;
+                string html = Encoding.GetEncoding("SHIFT_JIS").GetString(buffer);
+                WebBrowser browser = new WebBrowser();
+                browser.DocumentText = html;
+                while (browser.ReadyState != WebBrowserReadyState.Complete)
+                {
+                    Application.DoEvents();
+                }
+                if (browser.DocumentTitle.Contains("エラー"))
+                {
+                    this.errorInformation = new ErrorInformation();
+                    this.errorInformation.errorMessage = "即PAT入金処理に失敗しました。(702)";
+                    this.errorInformation.resultCode = 702;
+                    errorScreen = new ErrorScreen(this.errorInformation);
+                    errorScreen.initialDisplay(false);
+                    return this.errorInformation.resultCode;
+                }
+            }
+            catch (Exception exception)
+            {
+                this.errorInformation = new ErrorInformation();
+                this.errorInformation.errorMessage = "即PAT入金処理に失敗しました。通信エラーが発生しました。(701)";
+                this.errorInformation.resultCode = 701;
+                new ErrorScreen(this.errorInformation).initialDisplay(false);
+                return this.errorInformation.resultCode;
+            }
+            return 0;
+        }
+    }
+}

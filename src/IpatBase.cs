@@ -1,0 +1,226 @@
+/*
+ * Performs the first two sign-in steps against the betting service over one shared, blocking
+ * HttpClient. getInitialScreen posts an empty body and takes the operation date out of the
+ * returned page into the shared SubscriberInformation. sendAuthenticationRequest then posts the
+ * subscriber's credentials together with that date and copies the returned account fields back
+ * into the same object. getInitialScreen must therefore succeed first, or "uh" is sent without a
+ * date. Both methods return 0 on success; otherwise they fill errorInformation, show a modal
+ * ErrorScreen and return its result code.
+ */
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text;
+
+using System.Net;
+using System.Net.Http;
+using System.Runtime.Serialization.Json;
+
+
+namespace BriviLin
+{
+    public class IpatBase
+    {
+        /// <summary>
+        /// Owned by the caller and changed in place: operationDate, userInformation, memberType and
+        /// balanceInformation are written here.
+        /// </summary>
+        protected SubscriberInformation subscriberInformation;
+        /// <summary>
+        /// One instance serves every failure of this object; each failure overwrites both message
+        /// and code before the dialog shows them.
+        /// </summary>
+        protected ErrorInformation errorInformation;
+
+        /// <summary>
+        /// One client for all instances, created once in the static constructor. Because redirects
+        /// are not followed, a redirect reply arrives as a non-OK status and is treated as a
+        /// failure. The handler keeps no cookies between calls.
+        /// </summary>
+        protected static HttpClient httpClient;
+        static IpatBase()
+        {
+            var handler = new HttpClientHandler()
+            {
+                AllowAutoRedirect = false,
+                UseCookies = false,
+            };
+
+            httpClient = new HttpClient(handler);
+        }
+
+        public IpatBase(SubscriberInformation subscriberInformation)
+        {
+            this.subscriberInformation = subscriberInformation;
+
+            errorInformation = new ErrorInformation();
+
+        }
+
+        /// <summary>
+        /// 初期表示（０回目）を取得し、運用日付を設定します。
+        /// ２回目（認証要求）以降とは処理が大きく異なります。
+        /// </summary>
+        public int getInitialScreen()
+        {
+            string responseString = null;
+
+            int subIndex1;
+
+            HttpResponseMessage res = null;
+
+            try
+            {
+                HttpContent content = new StringContent("");
+
+                // .Result blocks the calling thread until the reply arrives. A transport failure
+                // surfaces as an AggregateException and lands in the catch below with code 303.
+                res = httpClient.PostAsync("https://www.ipat.jra.go.jp/index.cgi", content).Result;
+
+                if (res.StatusCode != HttpStatusCode.OK)
+                {
+                    errorInformation.errorMessage = "認証処理に失敗しました。通信エラーが発生しました。(303)";
+                    errorInformation.resultCode = 303;
+                    ErrorScreen forPreDispErr3 = new ErrorScreen(errorInformation);
+                    forPreDispErr3.initialDisplay(false);
+                    return errorInformation.resultCode;
+                }
+
+                responseString = res.Content.ReadAsStringAsync().Result;
+
+                // A page without the marker is reported with code 301 and no date is stored.
+                Boolean forIf1 = responseString.Contains("NAME=uh VALUE=");
+                if (!forIf1)
+                {
+                    errorInformation.errorMessage = "ネット投票受付時間外です。(301)";
+                    errorInformation.resultCode = 301;
+                    ErrorScreen forPreDispErr1 = new ErrorScreen(errorInformation);
+                    forPreDispErr1.initialDisplay(false);
+                    return errorInformation.resultCode;
+                }
+
+                // Worked trace: if the marker starts at index 100, the start becomes 100 + 14 (the
+                // marker's length) + 1 = 115, so one character after the marker is skipped and
+                // characters 115 to 120 become the six-character date. If the page ends sooner,
+                // Substring throws and the catch returns 303.
+                subIndex1 = responseString.IndexOf("NAME=uh VALUE=");
+                subIndex1 = "NAME=uh VALUE=".Length + subIndex1 + 1;
+                string operationDate = responseString.Substring(subIndex1, 6);
+                subscriberInformation.operationDate = operationDate;
+
+            }
+            catch (Exception)
+            {
+                errorInformation.errorMessage = "認証処理に失敗しました。通信エラーが発生しました。(303)";
+                errorInformation.resultCode = 303;
+                ErrorScreen forPreDispErr2 = new ErrorScreen(errorInformation);
+                forPreDispErr2.initialDisplay(false);
+                return errorInformation.resultCode;
+            }
+            return 0;
+        }
+
+        /// <summary>
+        /// getAfterBalanceInformationFlag picks the message set. false gives codes 303 (status or
+        /// exception) and 302 (rejection carrying the service text). true gives code 603 for every
+        /// failure, with one fixed message.
+        /// </summary>
+        public int sendAuthenticationRequest(bool getAfterBalanceInformationFlag)
+        {
+            AuthenticationResponse authenticationResponse = null;
+
+            Dictionary<string, string> data = new Dictionary<string, string>();
+            data.Add("reqid", "1001");
+            data.Add("inetid", subscriberInformation.inetId);
+            data.Add("uh", subscriberInformation.operationDate);
+            // Subscriber number, password and pArsNumber are joined with no separator into one
+            // field. A null part contributes nothing to the joined string.
+            data.Add("u", subscriberInformation.subscriberNumber + subscriberInformation.password + subscriberInformation.pArsNumber);
+            // Sent as application/x-www-form-urlencoded, so each value is escaped by
+            // FormUrlEncodedContent.
+            FormUrlEncodedContent encodedContent = new FormUrlEncodedContent(data);
+
+            HttpResponseMessage res = null;
+            DataContractJsonSerializer serializer = null;
+            string responseString = null;
+            System.IO.MemoryStream ms = null;
+            ErrorScreen authenticationError = null;
+
+            try
+            {
+                res = httpClient.PostAsync("https://www.ipat.jra.go.jp/2017/pw_890_i.cgi", encodedContent).Result;
+                if (res.StatusCode != HttpStatusCode.OK)
+                {
+                    if (getAfterBalanceInformationFlag == false)
+                    {
+                        errorInformation.errorMessage = "認証処理に失敗しました。通信エラーが発生しました。(303)";
+                        errorInformation.resultCode = 303;
+                    }
+                    else
+                    {
+                        errorInformation.errorMessage = "即PAT入出金処理後の残高情報取得に失敗しました。<br>" +
+                                                       "入出金処理後の残高は、残高照会でご確認ください。(603)";
+                        errorInformation.resultCode = 603;
+                    }
+                    ErrorScreen forPreDispErr7 = new ErrorScreen(errorInformation);
+                    forPreDispErr7.initialDisplay(false);
+                    return errorInformation.resultCode;
+                }
+
+                authenticationResponse = new AuthenticationResponse();
+                serializer = new DataContractJsonSerializer(authenticationResponse.GetType());
+                responseString = res.Content.ReadAsStringAsync().Result;
+                // The body is turned back into UTF-8 bytes because DataContractJsonSerializer
+                // reads from a stream. Malformed JSON throws and ends in the catch.
+                ms = new System.IO.MemoryStream(System.Text.Encoding.GetEncoding("utf-8").GetBytes(responseString));
+                authenticationResponse = (AuthenticationResponse)serializer.ReadObject(ms);
+
+                // Only "000" counts as success. In sign-in mode the service's erm text is appended
+                // after <br> tags so it appears on its own lines in the HTML dialog.
+                if (authenticationResponse.erc != "000")
+                {
+                    if (getAfterBalanceInformationFlag == false)
+                    {
+                        errorInformation.errorMessage = "認証処理に失敗しました。(302)<br><br>＜ネット投票からのエラーメッセージ＞<br>" +
+                                                       authenticationResponse.erm;
+                        errorInformation.resultCode = 302;
+                    }
+                    else
+                    {
+                        errorInformation.errorMessage = "即PAT入出金処理後の残高情報取得に失敗しました。<br>" +
+                                                       "入出金処理後の残高は、残高照会でご確認ください。(603)";
+                        errorInformation.resultCode = 603;
+                    }
+                    authenticationError = new ErrorScreen(errorInformation);
+                    authenticationError.initialDisplay(false);
+                    return errorInformation.resultCode;
+                }
+
+                // Fields are copied only after a "000" reply, so a rejection leaves the previous
+                // values in subscriberInformation untouched.
+                subscriberInformation.userInformation = authenticationResponse.u;                       // U　ユーザー情報（未定義なので使用しない）
+                subscriberInformation.memberType = authenticationResponse.nm;                           // NM　法人代表者区分
+                subscriberInformation.balanceInformation = authenticationResponse.mzj;                  // MZJ　残高情報
+            }
+            catch (Exception)
+            {
+                if (getAfterBalanceInformationFlag == false)
+                {
+                    errorInformation.errorMessage = "認証処理に失敗しました。通信エラーが発生しました。(303)";
+                    errorInformation.resultCode = 303;
+                }
+                else
+                {
+                    errorInformation.errorMessage = "即PAT入出金処理後の残高情報取得に失敗しました。<br>" +
+                                                    "入出金処理後の残高は、残高照会でご確認ください。(603)";
+                    errorInformation.resultCode = 603;
+                }
+                ErrorScreen forPreDispErr8 = new ErrorScreen(errorInformation);
+                forPreDispErr8.initialDisplay(false);
+                return errorInformation.resultCode;
+            }
+            // 0 means the reply was OK, parsed, and accepted with "000".
+            return 0;
+        }
+    }
+}

@@ -1,0 +1,134 @@
+using System;
+using System.Collections.Generic;
+using System.Runtime.InteropServices;
+
+namespace msclr.interop
+{
+    internal class context_node_base
+    {
+        public context_node_base()
+        {
+        }
+
+        public static bool _Needs_Context = true;
+    }
+
+    internal class marshal_context : IDisposable
+    {
+        // list of objects to delete when context ends the
+        // lifetime.
+        internal readonly LinkedList<object> _clean_up_list = new LinkedList<object>();
+
+        public marshal_context()
+        {
+        }
+
+        private void CleanUp()
+        {
+            foreach (object o in _clean_up_list)
+            {
+                IDisposable d = o as IDisposable;
+                if (d != null)
+                    d.Dispose();
+            }
+        }
+
+        protected virtual void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                CleanUp();
+            }
+        }
+
+        public void Dispose()
+        {
+            Dispose(true);
+            GC.SuppressFinalize(this);
+        }
+    }
+
+    internal unsafe class AnsiStringContextNode : context_node_base, IDisposable
+    {
+        // Unmanaged pointer to memory allocated by this
+        // class.
+        private sbyte* _ptr;
+
+        private void Release()
+        {
+            Module1.xs((void*)_ptr);
+        }
+
+        private void FreeMemory()
+        {
+            Module1.xs((void*)_ptr);
+        }
+
+        protected virtual void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                // Dispose of allocated memory here.
+                Module1.xs((void*)_ptr);
+            }
+            else
+            {
+                FreeMemory();
+            }
+        }
+
+        public void Dispose()
+        {
+            Dispose(true);
+            GC.SuppressFinalize(this);
+        }
+    }
+
+    internal unsafe class UnicodeStringContextNode : context_node_base, IDisposable
+    {
+        // Unmanaged pointer to memory allocated by this
+        // class.
+        private IntPtr _ip;
+
+        public UnicodeStringContextNode(char** _to_object, string _from_object)
+        {
+            // Step 1. Allocate the unmanaged string.
+            IntPtr ip = Marshal.StringToHGlobalUni(_from_object);
+            _ip = ip;
+
+            // Step 2. Assign the data pointer to
+            // the unmanaged string pointer.
+            *(int*)_to_object = (int)_ip.ToPointer();
+        }
+
+        private void Release()
+        {
+            FreeMemory();
+        }
+
+        private void FreeMemory()
+        {
+            // Dispose of allocated memory here.
+            if (_ip != IntPtr.Zero)
+                Marshal.FreeHGlobal(_ip);
+        }
+
+        protected virtual void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                FreeMemory();
+            }
+            else
+            {
+                FreeMemory();
+            }
+        }
+
+        public void Dispose()
+        {
+            Dispose(true);
+            GC.SuppressFinalize(this);
+        }
+    }
+}
