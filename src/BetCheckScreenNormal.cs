@@ -417,6 +417,10 @@ namespace BriviLin {
             ShowInTaskbar = true;
         }
 
+        private void BetCheckScreenNormal_Shown(object sender, EventArgs e) {
+            betList.CurrentCell = null;
+        }
+
         // 初期表示
         public void initialDisplay() {
             // 単複集約データ生成

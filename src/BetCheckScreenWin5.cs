@@ -621,6 +621,11 @@ namespace BriviLin
             betList.DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;
         }
 
+        private void BetCheckScreenWin5_Shown(object sender, EventArgs e)
+        {
+            betList.CurrentCell = null;
+        }
+
         /// <summary>
         /// 投票内容の初期表示
         /// </summary>

@@ -4,8 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Collections.Generic;
 using System.Security.Cryptography;
-using EQAssist02NS;
-using I_01_KOKYOU_COMMON_KEIBA;
 
 namespace BriviLin
 {

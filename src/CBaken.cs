@@ -446,6 +446,24 @@ namespace BriviLin
             }
         }
 
+        // Index is the column (1 to 3), Num the horse or frame number (1 to 18): bit
+        // (Index - 1) * 18 + (Num - 1) of m_bytKaimeFlags, highest bit of each byte first.
+        [return: MarshalAs(UnmanagedType.U1)]
+        public bool GetKaime(int Index, int Num)
+        {
+            uint i = (uint)((Index - 1) * 18 + (Num - 1));
+            return (m_bytKaimeFlags[(int)(i >> 3)] & (1 << (int)(7u - (i & 7u)))) != 0;
+        }
+
+        public void SetKaime(int Index, int Num, [MarshalAs(UnmanagedType.U1)] bool RHS)
+        {
+            uint i = (uint)((Index - 1) * 18 + (Num - 1));
+            if (RHS)
+                m_bytKaimeFlags[(int)(i >> 3)] |= (byte)(1 << (int)(7u - (i & 7u)));
+            else
+                m_bytKaimeFlags[(int)(i >> 3)] &= (byte)~(1 << (int)(7u - (i & 7u)));
+        }
+
         public byte[] GetUmabanWakubanBits()
         {
             return m_bytKaimeFlags;

@@ -379,6 +379,70 @@ namespace BriviLin
             return this.GetShikibetsuName(this.m_Baken.GetShikibetsu());
         }
 
+        // 方式と式別に応じて買い目を展開し、買い目数を返します。通常はその1点です。
+        public int MakeSubItems()
+        {
+            int shikibetsu = this.m_Baken.GetShikibetsu();
+            bool waku = shikibetsu == 3;
+            bool umaWide = shikibetsu == 4 || shikibetsu == 5;
+            Array.Resize<CKounyuItem.t_SubItem>(ref this.m_SubItems, 0);
+            switch (this.m_Baken.GetHoushiki())
+            {
+                case 0:
+                    CKounyuItem.t_SubItem subItem = new CKounyuItem.t_SubItem();
+                    subItem.iKaime[0] = this.Getkaime1();
+                    subItem.iKaime[1] = this.Getkaime2();
+                    subItem.iKaime[2] = this.Getkaime3();
+                    this.m_SubItems = new CKounyuItem.t_SubItem[] { subItem };
+                    break;
+                case 1:
+                    if (shikibetsu == 1 || shikibetsu == 2) this.MakeSubItemsFormationTanFuku();
+                    else if (waku) this.MakeSubItemsFormationWaku();
+                    else if (umaWide) this.MakeSubItemsFormationUmaWide();
+                    else if (shikibetsu == 6) this.MakeSubItemsFormationUT();
+                    else if (shikibetsu == 7) this.MakeSubItemsFormationU3F();
+                    else if (shikibetsu == 8) this.MakeSubItemsFormationU3T();
+                    break;
+                case 2:
+                    if (waku) this.MakeSubItemsBoxWaku();
+                    else if (umaWide) this.MakeSubItemsBoxUmaWide();
+                    else if (shikibetsu == 6) this.MakeSubItemsBoxUT();
+                    else if (shikibetsu == 7) this.MakeSubItemsBoxU3F();
+                    else if (shikibetsu == 8) this.MakeSubItemsBoxU3T();
+                    break;
+                case 3:
+                    if (waku) this.MakeSubItemsNagashi1Waku();
+                    else if (umaWide) this.MakeSubItemsNagashi1UmaWide();
+                    else if (shikibetsu == 6) this.MakeSubItemsNagashi1UT();
+                    else if (shikibetsu == 7) this.MakeSubItemsNagashi1U3F();
+                    else if (shikibetsu == 8) this.MakeSubItemsNagashi1U3T();
+                    break;
+                case 4:
+                    if (shikibetsu == 6) this.MakeSubItemsNagashi2UT();
+                    else if (shikibetsu == 8) this.MakeSubItemsNagashi2U3T();
+                    break;
+                case 5:
+                    if (shikibetsu == 8) this.MakeSubItemsNagashi3U3T();
+                    break;
+                case 6:
+                    if (shikibetsu == 7) this.MakeSubItemsNagashi12U3F();
+                    else if (shikibetsu == 8) this.MakeSubItemsNagashi12U3T();
+                    break;
+                case 7:
+                    if (shikibetsu == 8) this.MakeSubItemsNagashi13U3T();
+                    break;
+                case 8:
+                    if (shikibetsu == 8) this.MakeSubItemsNagashi23U3T();
+                    break;
+            }
+            return this.m_SubItems.Length;
+        }
+
+        public CKounyuItem.t_SubItem GetSubItem(int index)
+        {
+            return this.m_SubItems[index];
+        }
+
         public class t_SubItem : IComparable
         {
             public int[] iKaime = new int[3];

@@ -637,6 +637,19 @@ namespace BriviLin
 
         }
 
+        /// <summary>
+        /// The inverse of GetKeyString: a twelve-character key is split into JJ, YYYY, KK, NN and
+        /// RR; MM and DD keep their values.
+        /// </summary>
+        public void SetKeyString(String RHS)
+        {
+            JJ = RHS.Substring(0, 2);
+            YYYY = RHS.Substring(2, 4);
+            KK = RHS.Substring(6, 2);
+            NN = RHS.Substring(8, 2);
+            RR = RHS.Substring(10, 2);
+        }
+
         public String GetKeyString2()
         {
             // Same parts as GetKeyString, but the year comes first and is followed by MM and DD;

@@ -167,5 +167,19 @@ namespace BriviLin
             return 0;
         }
 
+        // 入出金処理前後の購入限度額（円）を比べ、残高推移または推移なしのメッセージを表示します。
+        protected void showBalanceTransition(BalanceTransitionInformation balanceTransitionInformation, string transitionMessage, string notDetectedMessage, string title)
+        {
+            long before = long.Parse(balanceTransitionInformation.beforeBalanceInformation.Substring(5, 10)) * 100;
+            long after = long.Parse(balanceTransitionInformation.afterBalanceInformation.Substring(5, 10)) * 100;
+            if (before != after)
+            {
+                MessageBox.Show(string.Format(transitionMessage, string.Format("{0:#,0}", before), string.Format("{0:#,0}", after)), title);
+            }
+            else
+            {
+                MessageBox.Show(notDetectedMessage, title);
+            }
+        }
     }
 }

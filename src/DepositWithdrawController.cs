@@ -96,6 +96,11 @@ namespace BriviLin
             return 0;
         }
 
+        public void balanceTransitionDisplay()
+        {
+            this.showBalanceTransition(this.balanceTransitionInformation, Const.DEPOSIT_TRANSITION_MSG, Const.DEPOSIT_TRANSITION_NOT_DETECTED_MSG, Const.DEPOSIT_TRANSITION_TITLE);
+        }
+
         public int getDepositInitialDisplay()
         {
             ErrorScreen errorScreen;

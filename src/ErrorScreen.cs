@@ -174,6 +174,11 @@ namespace BriviLin
 
         }
 
+        private void ErrorScreen_Shown(object sender, System.EventArgs e)
+        {
+            okButton.Focus();
+        }
+
         private void okButton_Click(object sender, System.EventArgs e)
         {
             Close();

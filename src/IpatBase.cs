@@ -46,7 +46,26 @@ namespace BriviLin
                 UseCookies = false,
             };
 
-            httpClient = new HttpClient(handler);
+            // IPAT_SERVICE_URL, when set, sends every request to that address with the same path
+            // and query (the stand-in server of stubs/); unset, the addresses in the code are used.
+            string serviceUrl = Environment.GetEnvironmentVariable("IPAT_SERVICE_URL");
+            httpClient = string.IsNullOrEmpty(serviceUrl) ? new HttpClient(handler) : new HttpClient(new ServiceAddressHandler(new Uri(serviceUrl), handler));
+        }
+
+        private class ServiceAddressHandler : DelegatingHandler
+        {
+            private readonly Uri serviceAddress;
+
+            public ServiceAddressHandler(Uri serviceAddress, HttpMessageHandler innerHandler) : base(innerHandler)
+            {
+                this.serviceAddress = serviceAddress;
+            }
+
+            protected override System.Threading.Tasks.Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, System.Threading.CancellationToken cancellationToken)
+            {
+                request.RequestUri = new Uri(serviceAddress, request.RequestUri.PathAndQuery);
+                return base.SendAsync(request, cancellationToken);
+            }
         }
 
         public IpatBase(SubscriberInformation subscriberInformation)

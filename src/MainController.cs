@@ -3,6 +3,8 @@ using System.Text.RegularExpressions;
 using System.Runtime.ExceptionServices;
 using System.Security;
 using System.Security.Permissions;
+using System.Security.Cryptography;
+using System.Text;
 using System.Windows.Forms;
 
 namespace BriviLin
@@ -293,6 +295,38 @@ namespace BriviLin
 
             ErrorScreen result = new ErrorScreen(this.errorInformation);
             result.initialDisplay(false);
+
+            return this.errorInformation.resultCode;
+        }
+
+        /// <summary>
+        /// 起動元から渡されたKEYのチェックを行います。
+        /// </summary>
+        /// <returns>チェック結果</returns>
+        private int checkBootSource()
+        {
+            byte[] hash;
+            using (SHA256 sha256 = SHA256.Create())
+            {
+                hash = sha256.ComputeHash(Encoding.UTF8.GetBytes(Const.STARTINGKEY_GENERATE_STRING));
+            }
+            byte[] xor = Encoding.UTF8.GetBytes(Const.STARTINGKEY_XOR_STRING);
+            StringBuilder expectedKey = new StringBuilder(Const.STARTINGKEY_DIGIT);
+            for (int i = 0; i < hash.Length; i++)
+            {
+                expectedKey.Append(((byte)(hash[i] ^ xor[i])).ToString("x2"));
+            }
+            if (string.Equals(expectedKey.ToString(), this.startUpKey, StringComparison.OrdinalIgnoreCase))
+            {
+                return 0;
+            }
+
+            //エラー情報
+            this.errorInformation.resultCode = Const.BOOT_CHECK_ERROR;
+            this.errorInformation.errorMessage = Const.BOOT_CHECK_ERROR_MSG;
+
+            ErrorScreen errorScreen = new ErrorScreen(this.errorInformation);
+            errorScreen.initialDisplay(false);
 
             return this.errorInformation.resultCode;
         }

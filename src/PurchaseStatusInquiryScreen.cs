@@ -155,6 +155,11 @@ namespace BriviLin
             this.PerformLayout();
         }
 
+        private void PurchaseStatusInquiryScreen_Shown(object sender, EventArgs e)
+        {
+            this.button1.Focus();
+        }
+
         /// <summary>
         /// 画面の初期化処理を行います。
         /// </summary>

@@ -99,6 +99,14 @@ namespace BriviLin
         }
 
         /// <summary>
+        /// 出金処理前後の残高推移を表示します。
+        /// </summary>
+        public void balanceTransitionDisplay()
+        {
+            this.showBalanceTransition(this.balanceTransitionInformation, Const.WITHDRAW_TRANSITION_MSG, Const.WITHDRAW_TRANSITION_NOT_DETECTED_MSG, Const.WITHDRAW_TRANSITION_TITLE);
+        }
+
+        /// <summary>
         /// 出金初期画面要求送信処理を行います。
         /// </summary>
         /// <returns>処理結果・エラーコード（処理結果OK）</returns>

@@ -84,6 +84,16 @@ namespace msclr.interop
         }
     }
 
+    internal static unsafe class Module1
+    {
+        // Frees the unmanaged string that a context node holds.
+        public static void xs(void* ptr)
+        {
+            if (ptr != null)
+                Marshal.FreeHGlobal(new IntPtr(ptr));
+        }
+    }
+
     internal unsafe class UnicodeStringContextNode : context_node_base, IDisposable
     {
         // Unmanaged pointer to memory allocated by this
