@@ -557,7 +557,7 @@ namespace BriviLin
                 {
                     return this.showBetDataCheckError(i + 1);
                 }
-                List<int[]> races = this.win5Races(input.horseNumber);
+                List<int[]> races = this.parseHorseNumbers(input.horseNumber);
                 long amount = long.Parse(input.amount) * Const.PURCHASE_UNIT;
 
                 DisplayBetDataWin5 display = new DisplayBetDataWin5();
@@ -600,64 +600,73 @@ namespace BriviLin
         public int sendBetRequestNormal()
         {
             List<InputBetDataNormal> inputs = this.betDataNormal.inputBetDataNormal;
-            for (int first = 0; first < inputs.Count; first += Const.BETTING_LIMIT_COUNT)
-            {
-                int last = Math.Min(first + Const.BETTING_LIMIT_COUNT, inputs.Count) - 1;
-                List<string> bets = new List<string>();
-                for (int i = first; i <= last; i++)
+            return this.sendBetRequests(inputs.Count, i => this.normalBets(inputs[i]), i => inputs[i].date,
+                Const.BETTING_NORMAL_URL, Const.REQID_BETTING_NORMAL, Const.PARAM_NB, (json, firstBetNumber, lastBetNumber) =>
                 {
-                    InputBetDataNormal input = inputs[i];
-                    CKounyuItem item = this.makeKounyuItem(input);
-                    string head = input.date + input.placeCode + input.raceNumber + input.betType + this.bettingFlag(input.betMethod, input.multiFlag);
-                    for (int j = 0; j < input.combinationNumber; j++)
-                    {
-                        int[] kaime = item.GetSubItem(j).iKaime;
-                        bets.Add(head + kaime[0].ToString("00") + kaime[1].ToString("00") + kaime[2].ToString("00") + input.amount.PadLeft(Const.PURCHASE_DIGIT, '0'));
-                    }
-                }
-                string json = this.postBetRequest(Const.BETTING_NORMAL_URL, Const.REQID_BETTING_NORMAL, Const.PARAM_NB, inputs[first].date, bets);
-                BetResponseNormal response = this.readBetResponse<BetResponseNormal>(json) ?? new BetResponseNormal();
-                this.addBetResponseInformation(response.erc, response.erm, response.mzj, response.uk, response.rti, response.scc, inputs[first].betNumber, inputs[last].betNumber);
-            }
-            int sentCount = 0;
-            foreach (InputBetDataNormal input in inputs)
-            {
-                sentCount += input.combinationNumber;
-            }
-            return this.finishBetRequests(sentCount);
+                    BetResponseNormal response = this.readBetResponse<BetResponseNormal>(json) ?? new BetResponseNormal();
+                    this.addBetResponseInformation(response.erc, response.erm, response.mzj, response.uk, response.rti, response.scc, firstBetNumber, lastBetNumber);
+                });
         }
 
         //☆3-5 投票要求（WIN5）
         public int sendBetRequestWin5()
         {
             List<InputBetDataWin5> inputs = this.betDataWin5.inputBetDataWin5;
-            for (int first = 0; first < inputs.Count; first += Const.BETTING_LIMIT_COUNT)
+            return this.sendBetRequests(inputs.Count, i => this.win5Bets(inputs[i]), i => inputs[i].date,
+                Const.BETTING_WIN5_URL, Const.REQID_BETTING_WIN5, Const.PARAM_GNB, (json, firstBetNumber, lastBetNumber) =>
+                {
+                    BetResponseWin5 response = this.readBetResponse<BetResponseWin5>(json) ?? new BetResponseWin5();
+                    this.addBetResponseInformation(response.erc, response.erm, response.mzj, response.uk, response.rti, response.scc, firstBetNumber, lastBetNumber);
+                });
+        }
+
+        // 投票データをBETTING_LIMIT_COUNT件ずつ送信し、応答を記録して結果をまとめます。
+        private int sendBetRequests(int lineCount, Func<int, List<string>> lineBets, Func<int, string> lineDate,
+            string url, string reqid, string betParameter, Action<string, int, int> recordResponse)
+        {
+            int sentCount = 0;
+            for (int first = 0; first < lineCount; first += Const.BETTING_LIMIT_COUNT)
             {
-                int last = Math.Min(first + Const.BETTING_LIMIT_COUNT, inputs.Count) - 1;
+                int last = Math.Min(first + Const.BETTING_LIMIT_COUNT, lineCount) - 1;
                 List<string> bets = new List<string>();
                 for (int i = first; i <= last; i++)
                 {
-                    InputBetDataWin5 input = inputs[i];
-                    foreach (int[] combination in this.win5Combinations(this.win5Races(input.horseNumber)))
-                    {
-                        StringBuilder bet = new StringBuilder(Const.SELECT_METHOD_GNB + Const.SELECT_KUBUN + Const.BETTING_FLAG_WIN5 + input.date);
-                        foreach (int horse in combination)
-                        {
-                            bet.Append(horse.ToString("00"));
-                        }
-                        bets.Add(bet.Append(input.amount.PadLeft(Const.PURCHASE_DIGIT, '0')).ToString());
-                    }
+                    bets.AddRange(lineBets(i));
                 }
-                string json = this.postBetRequest(Const.BETTING_WIN5_URL, Const.REQID_BETTING_WIN5, Const.PARAM_GNB, inputs[first].date, bets);
-                BetResponseWin5 response = this.readBetResponse<BetResponseWin5>(json) ?? new BetResponseWin5();
-                this.addBetResponseInformation(response.erc, response.erm, response.mzj, response.uk, response.rti, response.scc, inputs[first].betNumber, inputs[last].betNumber);
-            }
-            int sentCount = 0;
-            foreach (InputBetDataWin5 input in inputs)
-            {
-                sentCount += input.combinationNumber;
+                sentCount += bets.Count;
+                recordResponse(this.postBetRequest(url, reqid, betParameter, lineDate(first), bets), first + 1, last + 1);
             }
             return this.finishBetRequests(sentCount);
+        }
+
+        // 通常投票データ1行の買い目ごとの投票内容：日付、場、レース、式別、方式、馬番3つ、金額（百円単位）。
+        private List<string> normalBets(InputBetDataNormal input)
+        {
+            List<string> bets = new List<string>();
+            CKounyuItem item = this.makeKounyuItem(input);
+            string head = input.date + input.placeCode + input.raceNumber + input.betType + this.bettingFlag(input.betMethod, input.multiFlag);
+            for (int j = 0; j < input.combinationNumber; j++)
+            {
+                int[] kaime = item.GetSubItem(j).iKaime;
+                bets.Add(head + kaime[0].ToString("00") + kaime[1].ToString("00") + kaime[2].ToString("00") + input.amount.PadLeft(Const.PURCHASE_DIGIT, '0'));
+            }
+            return bets;
+        }
+
+        // WIN5投票データ1行の買い目ごとの投票内容：選択方式、区分、フラグ、日付、5レースの馬番、金額（百円単位）。
+        private List<string> win5Bets(InputBetDataWin5 input)
+        {
+            List<string> bets = new List<string>();
+            foreach (int[] combination in this.win5Combinations(this.parseHorseNumbers(input.horseNumber)))
+            {
+                StringBuilder bet = new StringBuilder(Const.SELECT_METHOD_GNB + Const.SELECT_KUBUN + Const.BETTING_FLAG_WIN5 + input.date);
+                foreach (int horse in combination)
+                {
+                    bet.Append(horse.ToString("00"));
+                }
+                bets.Add(bet.Append(input.amount.PadLeft(Const.PURCHASE_DIGIT, '0')).ToString());
+            }
+            return bets;
         }
 
         // 投票データファイルを読み込みます。存在しない場合はエラー画面を表示してnullを返します。
@@ -835,11 +844,6 @@ namespace BriviLin
             }
             item.MakeSubItems();
             return item;
-        }
-
-        private List<int[]> win5Races(string horseNumber)
-        {
-            return this.parseHorseNumbers(horseNumber);
         }
 
         private List<int[]> win5Combinations(List<int[]> races)

@@ -2,38 +2,17 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Text;
 using System.Windows.Forms;
 using BriviLin;
 using Xunit;
 
 namespace BriviLin.Tests
 {
-    public class BetNormalTests : IDisposable
+    public class BetNormalTests : BetFileTests
     {
-        private readonly string folder = Path.Combine(Path.GetTempPath(), "bet-" + Guid.NewGuid().ToString("N"));
-        private readonly string startFolder = Directory.GetCurrentDirectory();
-
-        public BetNormalTests()
-        {
-            Directory.CreateDirectory(folder);
-            Directory.SetCurrentDirectory(folder);
-        }
-
-        public void Dispose()
-        {
-            Directory.SetCurrentDirectory(startFolder);
-            Directory.Delete(folder, true);
-        }
-
         private int Bet(out List<string> seen, DialogResult answer, params string[] lines)
         {
-            SubscriberInformation subscriber = StandIn.Subscriber();
-            subscriber.betDataFilePath = Path.Combine(folder, "bet.txt");
-            File.WriteAllLines(subscriber.betDataFilePath, lines);
-            int result;
-            seen = Screens.Answer(() => new BetController(subscriber).betNormal(), out result, answer);
-            return result;
+            return Bet(controller => controller.betNormal(), out seen, answer, lines);
         }
 
         [Fact]
@@ -57,11 +36,10 @@ namespace BriviLin.Tests
                 Assert.Contains("受付ベット数：8", seen[1]);
                 Assert.Equal("026920000001223", StandIn.Balance());
 
-                string day = DateTime.Now.ToString("yyyyMMdd");
-                string[] log = File.ReadAllLines(Path.Combine(folder, "tohyo_log", "touhyo_" + day + ".log"), Encoding.GetEncoding("SHIFT_JIS"));
+                string[] log = Log();
                 Assert.Equal(8, log.Count(line => line.Contains(",通常投票,")));
                 Assert.Contains(log, line => line.EndsWith(",3,2026年12月20日(日),中山,10,3連単 1→3→4,100"));
-                Assert.True(File.Exists(Path.Combine(folder, "tohyo_log", "touhyoc_" + day + ".log")));
+                Assert.True(File.Exists(Path.Combine(folder, "tohyo_log", "touhyoc_" + DateTime.Now.ToString("yyyyMMdd") + ".log")));
             }
         }
 

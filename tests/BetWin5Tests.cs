@@ -1,38 +1,16 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
-using System.Text;
-using BriviLin;
+using System.Windows.Forms;
 using Xunit;
 
 namespace BriviLin.Tests
 {
-    public class BetWin5Tests : IDisposable
+    public class BetWin5Tests : BetFileTests
     {
-        private readonly string folder = Path.Combine(Path.GetTempPath(), "win5-" + Guid.NewGuid().ToString("N"));
-        private readonly string startFolder = Directory.GetCurrentDirectory();
-
-        public BetWin5Tests()
-        {
-            Directory.CreateDirectory(folder);
-            Directory.SetCurrentDirectory(folder);
-        }
-
-        public void Dispose()
-        {
-            Directory.SetCurrentDirectory(startFolder);
-            Directory.Delete(folder, true);
-        }
-
         private int Bet(out List<string> seen, params string[] lines)
         {
-            SubscriberInformation subscriber = StandIn.Subscriber();
-            subscriber.betDataFilePath = Path.Combine(folder, "win5.txt");
-            File.WriteAllLines(subscriber.betDataFilePath, lines);
-            int result;
-            seen = Screens.Answer(() => new BetController(subscriber).betWin5(), out result);
-            return result;
+            return Bet(controller => controller.betWin5(), out seen, DialogResult.OK, lines);
         }
 
         [Fact]
@@ -52,7 +30,7 @@ namespace BriviLin.Tests
                 Assert.Contains("受付ベット数：13", seen[1]);
                 Assert.Equal("026870000001221", StandIn.Balance());
 
-                string[] log = File.ReadAllLines(Path.Combine(folder, "tohyo_log", "touhyo_" + DateTime.Now.ToString("yyyyMMdd") + ".log"), Encoding.GetEncoding("SHIFT_JIS"));
+                string[] log = Log();
                 Assert.Equal(13, log.Count(line => line.Contains(",WIN5,")));
                 Assert.Contains(log, line => line.EndsWith(",2,2026年12月20日(日),2,3,6,7,9,100"));
             }

@@ -91,6 +91,43 @@ namespace BriviLin.Tests
     }
 
     /// <summary>
+    /// Runs a bet job from a bet file in a folder of its own, which is also the working folder
+    /// where the job writes its logs.
+    /// </summary>
+    public abstract class BetFileTests : IDisposable
+    {
+        protected readonly string folder = Path.Combine(Path.GetTempPath(), "bet-" + Guid.NewGuid().ToString("N"));
+        private readonly string startFolder = Directory.GetCurrentDirectory();
+
+        protected BetFileTests()
+        {
+            Directory.CreateDirectory(folder);
+            Directory.SetCurrentDirectory(folder);
+        }
+
+        public void Dispose()
+        {
+            Directory.SetCurrentDirectory(startFolder);
+            Directory.Delete(folder, true);
+        }
+
+        protected int Bet(Func<BetController, int> job, out List<string> seen, DialogResult answer, params string[] lines)
+        {
+            SubscriberInformation subscriber = StandIn.Subscriber();
+            subscriber.betDataFilePath = Path.Combine(folder, "bet.txt");
+            File.WriteAllLines(subscriber.betDataFilePath, lines);
+            int result;
+            seen = Screens.Answer(() => job(new BetController(subscriber)), out result, answer);
+            return result;
+        }
+
+        protected string[] Log()
+        {
+            return File.ReadAllLines(Path.Combine(folder, "tohyo_log", "touhyo_" + DateTime.Now.ToString("yyyyMMdd") + ".log"), Encoding.GetEncoding("SHIFT_JIS"));
+        }
+    }
+
+    /// <summary>
     /// Answers the program's screens as a person would: a WinForms timer, ticking inside the
     /// screens' own message loops, notes what each new form shows and presses its button.
     /// </summary>
