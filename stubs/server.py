@@ -119,6 +119,9 @@ def parse_gnb(e):
 
 
 def bet(f, lists):
+    """Bets (pw_891_i.cgi): reqid 2002 with one nb a combination (date, place, race, type,
+    method flag, three numbers, amount in hundreds) or reqid 2102 with one gnb a combination
+    ("B1", "00", "0", date, five numbers, amount); ts is the request's total in hundreds."""
     win5 = "gnb" in lists
     field, status_key = ("gnb", "gss") if win5 else ("nb", "ss")
     entries = lists.get(field, [])
