@@ -496,11 +496,12 @@ namespace BriviLin
             for (int i = 0; i < lines.Length; i++)
             {
                 InputBetDataNormal input = this.parseBetDataNormal(lines[i], i + 1);
-                if (input == null)
+                CKounyuItem item = input == null ? null : this.makeKounyuItem(input);
+                if (item == null || item.GetnumBet() == 0)
                 {
                     return this.showBetDataCheckError(i + 1);
                 }
-                CKounyuItem item = this.makeKounyuItem(input);
+                input.combinationNumber = item.GetnumBet();
                 int shiki = int.Parse(input.betType);
                 long amount = long.Parse(input.amount) * Const.PURCHASE_UNIT;
 
@@ -694,7 +695,7 @@ namespace BriviLin
             return resultCode;
         }
 
-        // 通常投票データ1行をチェックします。不正な場合はnullを返します。
+        // 通常投票データ1行の項目をチェックします。不正な場合はnullを返します（買い目数は展開後に呼び出し元で確認します）。
         private InputBetDataNormal parseBetDataNormal(string line, int betNumber)
         {
             string[] items = line.Split((char)Const.BETDATA_DELIMITER);
@@ -727,8 +728,7 @@ namespace BriviLin
             {
                 return null;
             }
-            input.combinationNumber = this.makeKounyuItem(input).GetnumBet();
-            return input.combinationNumber > 0 ? input : null;
+            return input;
         }
 
         // WIN5投票データ1行をチェックします。不正な場合はnullを返します。
@@ -875,13 +875,19 @@ namespace BriviLin
 
         private string formatCombination(int shiki, int[] kaime)
         {
-            string separator = (shiki.ToString() == Const.SHIKI_CODE_UMATAN || shiki.ToString() == Const.SHIKI_CODE_3TAN) ? "→" : "-";
+            string separator = this.isOrderedShiki(shiki) ? "→" : "-";
             return SHIKI_NAMES[shiki - 1] + " " + string.Join(separator, kaime.Where(number => number != 0));
+        }
+
+        // 着順のある式別（馬単・3連単）かどうか
+        private bool isOrderedShiki(int shiki)
+        {
+            return shiki.ToString() == Const.SHIKI_CODE_UMATAN || shiki.ToString() == Const.SHIKI_CODE_3TAN;
         }
 
         private string methodName(string betMethod, int shiki)
         {
-            bool chaku = shiki.ToString() == Const.SHIKI_CODE_UMATAN || shiki.ToString() == Const.SHIKI_CODE_3TAN;
+            bool chaku = this.isOrderedShiki(shiki);
             switch (betMethod)
             {
                 case Const.BET_METHOD_CODE_FORMATION: return Const.BETTING_METHOD_FORMATION;
