@@ -520,7 +520,7 @@ namespace BriviLin
                         + (input.multiFlag == Const.MULTIFLAG_SPECIFIED ? Const.MULTI_FLAG : "");
                 }
                 display.initialDisplayInformationNormal.amount = string.Format("{0:#,0}", amount * input.combinationNumber);
-                if (input.combinationNumber > 1)
+                if (input.combinationNumber > 1 || input.betMethod != Const.BET_METHOD_CODE_NORMAL)
                 {
                     display.unfoldFlag = true;
                     for (int j = 0; j < input.combinationNumber; j++)

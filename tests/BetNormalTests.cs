@@ -24,21 +24,23 @@ namespace BriviLin.Tests
                 int result = Bet(out seen, DialogResult.OK,
                     "20261220,5,1,1,0,0,01,1",
                     "20261220,5,2,4,2,0,010203,2",
-                    "20261220,6,A,8,1,0,01-0203-020304,1");
+                    "20261220,6,A,8,1,0,01-0203-020304,1",
+                    "20261220,5,3,4,2,0,0102,1");
 
                 Assert.Equal(0, result);
                 Assert.Equal(2, seen.Count);
                 Assert.StartsWith("BetCheckScreenNormal", seen[0]);
-                Assert.Contains("投票ベット数：8", seen[0]);
-                Assert.Contains("1,100円", seen[0]);
+                Assert.Contains("投票ベット数：9", seen[0]);
+                Assert.Contains("1,200円", seen[0]);
                 Assert.StartsWith("BetFinishScreenNormal", seen[1]);
                 Assert.Contains("受付番号：0001", seen[1]);
-                Assert.Contains("受付ベット数：8", seen[1]);
-                Assert.Equal("026920000001223", StandIn.Balance());
+                Assert.Contains("受付ベット数：9", seen[1]);
+                Assert.Equal("026910000001222", StandIn.Balance());
 
                 string[] log = Log();
-                Assert.Equal(8, log.Count(line => line.Contains(",通常投票,")));
+                Assert.Equal(9, log.Count(line => line.Contains(",通常投票,")));
                 Assert.Contains(log, line => line.EndsWith(",3,2026年12月20日(日),中山,10,3連単 1→3→4,100"));
+                Assert.Contains(log, line => line.EndsWith(",4,2026年12月20日(日),東京,3,馬連 1-2,100"));
                 Assert.True(File.Exists(Path.Combine(folder, "tohyo_log", "touhyoc_" + DateTime.Now.ToString("yyyyMMdd") + ".log")));
             }
         }
