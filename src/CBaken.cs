@@ -97,6 +97,7 @@ namespace BriviLin
                     if (idx >= m_sRaceKeyStringLength)
                         break;
                 }
+                m_sRaceKeyString = strJyoCD;
             }
         }
 
@@ -148,7 +149,7 @@ namespace BriviLin
                         case 3:
                         case 4:
                         case 5:
-                            strYear = strYear + RHS[idx];
+                            strYear = strYear + RHS[idx - 2];
                             break;
                         default:
                             strYear = strYear + m_sRaceKeyString[idx];
@@ -158,6 +159,7 @@ namespace BriviLin
                     if (idx >= m_sRaceKeyStringLength)
                         break;
                 }
+                m_sRaceKeyString = strYear;
             }
         }
 
@@ -205,7 +207,7 @@ namespace BriviLin
                     {
                         case 6:
                         case 7:
-                            strKaiji = strKaiji + RHS[idx];
+                            strKaiji = strKaiji + RHS[idx - 6];
                             break;
                         default:
                             strKaiji = strKaiji + m_sRaceKeyString[idx];
@@ -215,6 +217,7 @@ namespace BriviLin
                     if (idx >= m_sRaceKeyStringLength)
                         break;
                 }
+                m_sRaceKeyString = strKaiji;
             }
         }
 
@@ -262,7 +265,7 @@ namespace BriviLin
                     {
                         case 8:
                         case 9:
-                            strNichiji = strNichiji + RHS[idx];
+                            strNichiji = strNichiji + RHS[idx - 8];
                             break;
                         default:
                             strNichiji = strNichiji + m_sRaceKeyString[idx];
@@ -272,6 +275,7 @@ namespace BriviLin
                     if (idx >= m_sRaceKeyStringLength)
                         break;
                 }
+                m_sRaceKeyString = strNichiji;
             }
         }
 
@@ -315,11 +319,21 @@ namespace BriviLin
             {
                 while (true)
                 {
-                    strR = strR + m_sRaceKeyString[idx];
+                    switch (idx)
+                    {
+                        case 10:
+                        case 11:
+                            strR = strR + RHS[idx - 10];
+                            break;
+                        default:
+                            strR = strR + m_sRaceKeyString[idx];
+                            break;
+                    }
                     idx = idx + 1;
                     if (idx >= m_sRaceKeyStringLength)
                         break;
                 }
+                m_sRaceKeyString = strR;
             }
         }
 

@@ -149,5 +149,19 @@ namespace BriviLin.Tests
             string combinations = string.Join(" ", Enumerable.Range(0, count).Select(i => string.Join("-", item.GetSubItem(i).iKaime.Where(n => n != 0))));
             Assert.Equal(expected, combinations);
         }
+
+        [Fact]
+        public void KounyuItemReplacesEachPartOfItsRaceKey()
+        {
+            CKounyuItem item = new CKounyuItem();
+            item.SetRaceKeyString("052026040801");
+            item.SetJyoCD("06");
+            item.SetYear("2027");
+            item.SetKaiji("05");
+            item.SetNichiji("09");
+            item.SetR("11");
+
+            Assert.Equal("062027050911", item.GetRaceKeyString());
+        }
     }
 }
