@@ -108,7 +108,7 @@ namespace msclr.interop
 
             // Step 2. Assign the data pointer to
             // the unmanaged string pointer.
-            *(int*)_to_object = (int)_ip.ToPointer();
+            *_to_object = (char*)_ip.ToPointer();
         }
 
         private void Release()
