@@ -137,13 +137,14 @@ namespace BriviLin
                 }
                 if (browser.DocumentTitle.Contains("エラー"))
                 {
+                    browser.Dispose();
                     this.errorInformation = new ErrorInformation();
                     this.errorInformation.errorMessage = "即PAT入出金処理に失敗しました。(602)";
                     this.errorInformation.resultCode = 602;
                     new ErrorScreen(this.errorInformation).initialDisplay(false);
                     return this.errorInformation.resultCode;
                 }
-                httpClient.DefaultRequestHeaders.Remove("Cookie");
+                browser.Dispose();
                 this.mParameter = System.Web.HttpUtility.ParseQueryString(location.Query).Get("m");
                 this.cookie = null;
                 headers = httpResponseMessage.Headers;
@@ -163,6 +164,10 @@ namespace BriviLin
                 this.errorInformation.resultCode = 601;
                 new ErrorScreen(this.errorInformation).initialDisplay(false);
                 return this.errorInformation.resultCode;
+            }
+            finally
+            {
+                httpClient.DefaultRequestHeaders.Remove("Cookie");
             }
             return 0;
         }

@@ -132,6 +132,7 @@ namespace BriviLin
                 }
                 if (browser.DocumentTitle.Contains("エラー"))
                 {
+                    browser.Dispose();
                     this.errorInformation = new ErrorInformation();
                     this.errorInformation.errorMessage = "即PAT入金処理に失敗しました。(702)";
                     this.errorInformation.resultCode = 702;
@@ -139,6 +140,7 @@ namespace BriviLin
                     errorScreen.initialDisplay(false);
                     return this.errorInformation.resultCode;
                 }
+                browser.Dispose();
             }
             catch (Exception exception)
             {
@@ -183,6 +185,7 @@ namespace BriviLin
                 }
                 if (browser.DocumentTitle.Contains("エラー"))
                 {
+                    browser.Dispose();
                     this.errorInformation = new ErrorInformation();
                     this.errorInformation.errorMessage = "即PAT入金処理に失敗しました。(702)";
                     this.errorInformation.resultCode = 702;
@@ -190,6 +193,7 @@ namespace BriviLin
                     errorScreen.initialDisplay(false);
                     return this.errorInformation.resultCode;
                 }
+                browser.Dispose();
             }
             catch (Exception exception)
             {
@@ -235,6 +239,7 @@ namespace BriviLin
                 }
                 if (browser.DocumentTitle.Contains("エラー"))
                 {
+                    browser.Dispose();
                     this.errorInformation = new ErrorInformation();
                     this.errorInformation.errorMessage = "即PAT入金処理に失敗しました。(702)";
                     this.errorInformation.resultCode = 702;
@@ -242,6 +247,7 @@ namespace BriviLin
                     errorScreen.initialDisplay(false);
                     return this.errorInformation.resultCode;
                 }
+                browser.Dispose();
             }
             catch (Exception exception)
             {

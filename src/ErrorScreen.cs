@@ -150,6 +150,7 @@ namespace BriviLin
             if (modelessWindowFlag == false)
             {
                 ShowDialog();
+                Dispose();
             }
             else
             {

@@ -154,6 +154,7 @@ namespace BriviLin
                 //レスポンスが異常、かつ、画面タイトルにエラーを含む場合
                 if (web.DocumentTitle.Contains("エラー"))
                 {
+                    web.Dispose();
                     ErrorInformation errorInformation = new ErrorInformation();
                     errorInformation.errorMessage = "即PAT出金処理に失敗しました。(802)";
                     errorInformation.resultCode = 802;
@@ -163,6 +164,7 @@ namespace BriviLin
 
                     return errorInformation.resultCode;
                 }
+                web.Dispose();
             }
             catch (Exception)
             {
@@ -228,6 +230,7 @@ namespace BriviLin
                 //レスポンスが異常、かつ、画面タイトルにエラーを含む場合
                 if (web.DocumentTitle.Contains("エラー"))
                 {
+                    web.Dispose();
                     ErrorInformation errorInformation = new ErrorInformation();
                     errorInformation.errorMessage = "即PAT出金処理に失敗しました。(802)";
                     errorInformation.resultCode = 802;
@@ -237,6 +240,7 @@ namespace BriviLin
 
                     return errorInformation.resultCode;
                 }
+                web.Dispose();
             }
             catch (Exception)
             {
