@@ -464,7 +464,7 @@ namespace BriviLin {
             numberPurchases.Text = string.Format("{0:#,0}", numberMoneyToMakeUp) + "件";
 
             // 購入限度額表示
-            long purchaseLimitData = long.Parse(balanceInformation.Substring(5, 10)) * 100;
+            long purchaseLimitData = long.Parse(balanceInformation.Substring(5, 10)) * Const.PURCHASE_UNIT;
             purchaseLimit.Text = string.Format("{0:#,0}", purchaseLimitData) + "円";
 
             // 表示

@@ -671,7 +671,7 @@ namespace BriviLin
             long npc = long.Parse(balanceInformation.Substring(0, 5));
             numberPurchases.Text = string.Format("{0:#,0}", npc) + "件";
 
-            long pl = long.Parse(balanceInformation.Substring(5, 10)) * 100;
+            long pl = long.Parse(balanceInformation.Substring(5, 10)) * Const.PURCHASE_UNIT;
             purchaseLimit.Text = string.Format("{0:#,0}", pl) + "円";
 
             ShowDialog();

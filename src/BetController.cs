@@ -53,7 +53,7 @@ namespace BriviLin
             {
                 this.bettingScreen.Close();
             }
-            if (resultCode != 0 && resultCode != -400)
+            if (resultCode != 0 && resultCode != Const.BETTING_INCLUDING_UNSUCCESSFUL)
             {
                 return resultCode;
             }
@@ -91,7 +91,7 @@ namespace BriviLin
             try
             {
                 sw1 = new StreamWriter(fs1, enc);
-                sw1.WriteLine("TFJV投票モジュール Ver1.01");
+                sw1.WriteLine(Const.VERSION);
             }
             catch (System.Exception e)
             {
@@ -100,7 +100,7 @@ namespace BriviLin
             try
             {
                 sw2 = new StreamWriter(fs2, enc);
-                sw2.WriteLine(AESUtils.Encrypt("TFJV投票モジュール Ver1.01"));
+                sw2.WriteLine(AESUtils.Encrypt(Const.VERSION));
             }
             catch (System.Exception e)
             {
@@ -186,10 +186,9 @@ namespace BriviLin
             {
             }
 
-            if (resultCode == -400)
+            if (resultCode == Const.BETTING_INCLUDING_UNSUCCESSFUL)
             {
-                string msg = "続いて表示される買い目は\r\n締切・出走取消等により一部投票ができていない可能性があります。\r\nJRAネット投票サイトで投票が完了しているかご確認ください。";
-                MessageBox.Show(msg, "メッセージ", MessageBoxButtons.OK, MessageBoxIcon.None);
+                MessageBox.Show(Const.BETTING_INCLUDING_UNSUCCESSFUL_WRN_MSG, "メッセージ", MessageBoxButtons.OK, MessageBoxIcon.None);
             }
 
             //☆3-6
@@ -226,7 +225,7 @@ namespace BriviLin
             {
                 this.bettingScreen.Close();
             }
-            if (resultCode != 0 && resultCode != -400)
+            if (resultCode != 0 && resultCode != Const.BETTING_INCLUDING_UNSUCCESSFUL)
             {
                 return resultCode;
             }
@@ -265,7 +264,7 @@ namespace BriviLin
             try
             {
                 sw1 = new StreamWriter(fs1, enc);
-                sw1.WriteLine("TFJV投票モジュール Ver1.01");
+                sw1.WriteLine(Const.VERSION);
             }
             catch (System.Exception e)
             {
@@ -274,7 +273,7 @@ namespace BriviLin
             try
             {
                 sw2 = new StreamWriter(fs2, enc);
-                sw2.WriteLine(AESUtils.Encrypt("TFJV投票モジュール Ver1.01"));
+                sw2.WriteLine(AESUtils.Encrypt(Const.VERSION));
             }
             catch (System.Exception e)
             {
@@ -363,10 +362,9 @@ namespace BriviLin
             {
             }
 
-            if (resultCode == -400)
+            if (resultCode == Const.BETTING_INCLUDING_UNSUCCESSFUL)
             {
-                string msg = "続いて表示される買い目は\r\n締切・出走取消等により一部投票ができていない可能性があります。\r\nJRAネット投票サイトで投票が完了しているかご確認ください。";
-                MessageBox.Show(msg, "メッセージ", MessageBoxButtons.OK, MessageBoxIcon.None);
+                MessageBox.Show(Const.BETTING_INCLUDING_UNSUCCESSFUL_WRN_MSG, "メッセージ", MessageBoxButtons.OK, MessageBoxIcon.None);
             }
 
             //☆3-6
@@ -398,7 +396,7 @@ namespace BriviLin
                         }
                         else
                         {
-                            this.errorInformation.errorMessage += "<br>----------<br>";
+                            this.errorInformation.errorMessage += Const.ERROR_MESSAGE_DELIMITER;
                             this.errorInformation.errorMessage += this.betResultInformation.betResponseInformation[i].errorMessage;
                         }
                     }
@@ -445,7 +443,7 @@ namespace BriviLin
                         }
                         else
                         {
-                            this.errorInformation.errorMessage += "<br>----------<br>";
+                            this.errorInformation.errorMessage += Const.ERROR_MESSAGE_DELIMITER;
                             this.errorInformation.errorMessage += this.betResultInformation.betResponseInformation[i].errorMessage;
                         }
                     }

@@ -429,7 +429,7 @@ namespace BriviLin
             this.acceptBetNumber.Text = "受付ベット数：" + string.Format("{0:#,0}", num1);
 
             string acceptBalanceInformation = resultInformation.displayBalanceInformation;
-            long val1 = long.Parse(acceptBalanceInformation.Substring(5, 10)) * 100L;
+            long val1 = long.Parse(acceptBalanceInformation.Substring(5, 10)) * Const.PURCHASE_UNIT;
             this.purchaseLimit.Text = string.Format("{0:#,0}", val1) + "円";
 
             long val2 = long.Parse(acceptBalanceInformation.Substring(0, 5));

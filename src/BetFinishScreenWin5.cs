@@ -599,7 +599,7 @@ namespace BriviLin
             //残高情報から購入限度額、購入限度件数を取得。
             var balanceInformation = information.displayBalanceInformation;
             long tempPurchaseLimit = long.Parse(balanceInformation.Substring(5, 10));
-            purchaseLimit.Text = string.Format("{0:#,0}", tempPurchaseLimit*100) + "円";
+            purchaseLimit.Text = string.Format("{0:#,0}", tempPurchaseLimit * Const.PURCHASE_UNIT) + "円";
 
             long numberPurchasesLong = long.Parse(balanceInformation.Substring(0, 5));
             this.numberPurchases.Text = string.Format("{0:#,0}", numberPurchasesLong) + "件";

@@ -27,20 +27,20 @@ namespace BriviLin
             try
             {
                 Dictionary<string, string> dictionary = new Dictionary<string, string>();
-                dictionary.Add("reqid", "1002");
-                dictionary.Add("inetid", this.subscriberInformation.inetId);
-                dictionary.Add("uh", this.subscriberInformation.operationDate);
-                dictionary.Add("u", this.subscriberInformation.userInformation);
-                dictionary.Add("nm", this.subscriberInformation.memberType);
-                dictionary.Add("mzj", this.subscriberInformation.balanceInformation);
-                dictionary.Add("fidf", "1");
+                dictionary.Add(Const.PARAM_REQID, Const.REQID_SCREEN_FRAME);
+                dictionary.Add(Const.PARAM_INETID, this.subscriberInformation.inetId);
+                dictionary.Add(Const.PARAM_UH, this.subscriberInformation.operationDate);
+                dictionary.Add(Const.PARAM_U, this.subscriberInformation.userInformation);
+                dictionary.Add(Const.PARAM_NM, this.subscriberInformation.memberType);
+                dictionary.Add(Const.PARAM_MZJ, this.subscriberInformation.balanceInformation);
+                dictionary.Add(Const.PARAM_FIDF, "1");
                 FormUrlEncodedContent content = new FormUrlEncodedContent(dictionary);
-                httpResponseMessage = httpClient.PostAsync("https://www.ipat.jra.go.jp/2017/pw_890_i.cgi", content).Result;
+                httpResponseMessage = httpClient.PostAsync(Const.SCREEN_FRAME_URL, content).Result;
                 if (httpResponseMessage.StatusCode != System.Net.HttpStatusCode.OK)
                 {
                     this.errorInformation = new ErrorInformation();
-                    this.errorInformation.errorMessage = "即PAT入出金処理に失敗しました。通信エラーが発生しました。(601)";
-                    this.errorInformation.resultCode = 601;
+                    this.errorInformation.errorMessage = Const.DEPOSIT_WITHDRAW_CONNECTION_ERROR_MSG;
+                    this.errorInformation.resultCode = Const.DEPOSIT_WITHDRAW_CONNECTION_ERROR;
                     new ErrorScreen(this.errorInformation).initialDisplay(false);
                     return this.errorInformation.resultCode;
                 }
@@ -66,8 +66,8 @@ namespace BriviLin
             catch (Exception exception)
             {
                 this.errorInformation = new ErrorInformation();
-                this.errorInformation.errorMessage = "即PAT入出金処理に失敗しました。通信エラーが発生しました。(601)";
-                this.errorInformation.resultCode = 601;
+                this.errorInformation.errorMessage = Const.DEPOSIT_WITHDRAW_CONNECTION_ERROR_MSG;
+                this.errorInformation.resultCode = Const.DEPOSIT_WITHDRAW_CONNECTION_ERROR;
                 new ErrorScreen(this.errorInformation).initialDisplay(false);
                 return this.errorInformation.resultCode;
             }
@@ -84,22 +84,22 @@ namespace BriviLin
                 HttpResponseMessage httpResponseMessage = null;
                 System.Net.Http.Headers.HttpHeaders headers = null;
                 Dictionary<string, string> dictionary = new Dictionary<string, string>();
-                dictionary.Add("inetid", this.subscriberInformation.inetId);
-                dictionary.Add("uh", this.subscriberInformation.operationDate);
-                dictionary.Add("u", this.subscriberInformation.userInformation);
-                dictionary.Add("nbc", this.sokuPatAuthenticationInfomation);
-                dictionary.Add("i", this.subscriberInformation.subscriberNumber);
-                dictionary.Add("nbf", this.subscriberInformation.memberType.Substring(0, 1));
-                dictionary.Add("mpnf", this.subscriberInformation.memberType.Substring(1, 1));
-                dictionary.Add("local", "3");
+                dictionary.Add(Const.PARAM_INETID, this.subscriberInformation.inetId);
+                dictionary.Add(Const.PARAM_UH, this.subscriberInformation.operationDate);
+                dictionary.Add(Const.PARAM_U, this.subscriberInformation.userInformation);
+                dictionary.Add(Const.PARAM_NBC, this.sokuPatAuthenticationInfomation);
+                dictionary.Add(Const.PARAM_I, this.subscriberInformation.subscriberNumber);
+                dictionary.Add(Const.PARAM_NBF, this.subscriberInformation.memberType.Substring(0, 1));
+                dictionary.Add(Const.PARAM_MPNF, this.subscriberInformation.memberType.Substring(1, 1));
+                dictionary.Add(Const.PARAM_LOCAL, Const.LOCAL);
                 FormUrlEncodedContent content = new FormUrlEncodedContent(dictionary);
-                string requestUri = string.Format("https://un.sp.jra.go.jp/jraaccount{0}/menu", this.bankCode);
+                string requestUri = string.Format(Const.DEPOSIT_WITHDRAW_MENU_URL, this.bankCode);
                 httpResponseMessage = httpClient.PostAsync(requestUri, content).Result;
                 if (httpResponseMessage.StatusCode != System.Net.HttpStatusCode.Found)
                 {
                     this.errorInformation = new ErrorInformation();
-                    this.errorInformation.errorMessage = "即PAT入出金処理に失敗しました。通信エラーが発生しました。(601)";
-                    this.errorInformation.resultCode = 601;
+                    this.errorInformation.errorMessage = Const.DEPOSIT_WITHDRAW_CONNECTION_ERROR_MSG;
+                    this.errorInformation.resultCode = Const.DEPOSIT_WITHDRAW_CONNECTION_ERROR;
                     new ErrorScreen(this.errorInformation).initialDisplay(false);
                     return this.errorInformation.resultCode;
                 }
@@ -121,8 +121,8 @@ namespace BriviLin
                 if (httpResponseMessage.StatusCode != System.Net.HttpStatusCode.OK)
                 {
                     this.errorInformation = new ErrorInformation();
-                    this.errorInformation.errorMessage = "即PAT入出金処理に失敗しました。通信エラーが発生しました。(601)";
-                    this.errorInformation.resultCode = 601;
+                    this.errorInformation.errorMessage = Const.DEPOSIT_WITHDRAW_CONNECTION_ERROR_MSG;
+                    this.errorInformation.resultCode = Const.DEPOSIT_WITHDRAW_CONNECTION_ERROR;
                     errorScreen = new ErrorScreen(this.errorInformation);
                     errorScreen.initialDisplay(false);
                     return this.errorInformation.resultCode;
@@ -135,17 +135,17 @@ namespace BriviLin
                 {
                     Application.DoEvents();
                 }
-                if (browser.DocumentTitle.Contains("エラー"))
+                if (browser.DocumentTitle.Contains(Const.ORDER_SCREEN_TITLE_ERROR_WORD))
                 {
                     browser.Dispose();
                     this.errorInformation = new ErrorInformation();
-                    this.errorInformation.errorMessage = "即PAT入出金処理に失敗しました。(602)";
-                    this.errorInformation.resultCode = 602;
+                    this.errorInformation.errorMessage = Const.DEPOSIT_WITHDRAW_MENUSCREEN_TRANSITION_ERROR_MSG;
+                    this.errorInformation.resultCode = Const.DEPOSIT_WITHDRAW_MENUSCREEN_TRANSITION_ERROR;
                     new ErrorScreen(this.errorInformation).initialDisplay(false);
                     return this.errorInformation.resultCode;
                 }
                 browser.Dispose();
-                this.mParameter = System.Web.HttpUtility.ParseQueryString(location.Query).Get("m");
+                this.mParameter = System.Web.HttpUtility.ParseQueryString(location.Query).Get(Const.PARAM_M);
                 this.cookie = null;
                 headers = httpResponseMessage.Headers;
                 if (headers.TryGetValues("Set-Cookie", out values))
@@ -160,8 +160,8 @@ namespace BriviLin
             catch (Exception exception)
             {
                 this.errorInformation = new ErrorInformation();
-                this.errorInformation.errorMessage = "即PAT入出金処理に失敗しました。通信エラーが発生しました。(601)";
-                this.errorInformation.resultCode = 601;
+                this.errorInformation.errorMessage = Const.DEPOSIT_WITHDRAW_CONNECTION_ERROR_MSG;
+                this.errorInformation.resultCode = Const.DEPOSIT_WITHDRAW_CONNECTION_ERROR;
                 new ErrorScreen(this.errorInformation).initialDisplay(false);
                 return this.errorInformation.resultCode;
             }
@@ -175,8 +175,8 @@ namespace BriviLin
         // 入出金処理前後の購入限度額（円）を比べ、残高推移または推移なしのメッセージを表示します。
         protected void showBalanceTransition(BalanceTransitionInformation balanceTransitionInformation, string transitionMessage, string notDetectedMessage, string title)
         {
-            long before = long.Parse(balanceTransitionInformation.beforeBalanceInformation.Substring(5, 10)) * 100;
-            long after = long.Parse(balanceTransitionInformation.afterBalanceInformation.Substring(5, 10)) * 100;
+            long before = long.Parse(balanceTransitionInformation.beforeBalanceInformation.Substring(5, 10)) * Const.PURCHASE_UNIT;
+            long after = long.Parse(balanceTransitionInformation.afterBalanceInformation.Substring(5, 10)) * Const.PURCHASE_UNIT;
             if (before != after)
             {
                 MessageBox.Show(string.Format(transitionMessage, string.Format("{0:#,0}", before), string.Format("{0:#,0}", after)), title);

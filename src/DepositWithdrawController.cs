@@ -108,17 +108,17 @@ namespace BriviLin
             {
                 HttpResponseMessage httpResponseMessage = null;
                 Dictionary<string, string> dictionary = new Dictionary<string, string>();
-                dictionary.Add("COMMAND", string.Empty);
-                dictionary.Add("m", this.mParameter);
+                dictionary.Add(Const.PARAM_COMMAND, string.Empty);
+                dictionary.Add(Const.PARAM_M, this.mParameter);
                 FormUrlEncodedContent content = new FormUrlEncodedContent(dictionary);
                 content.Headers.Add("Cookie", this.cookie);
-                string requestUri = string.Format("https://un.sp.jra.go.jp/jraaccount{0}/nyukin", this.bankCode);
+                string requestUri = string.Format(Const.DEPOSIT_ORDER_INITIAL_URL, this.bankCode);
                 httpResponseMessage = httpClient.PostAsync(requestUri, content).Result;
                 if (httpResponseMessage.StatusCode != System.Net.HttpStatusCode.OK)
                 {
                     this.errorInformation = new ErrorInformation();
-                    this.errorInformation.errorMessage = "即PAT入金処理に失敗しました。通信エラーが発生しました。(701)";
-                    this.errorInformation.resultCode = 701;
+                    this.errorInformation.errorMessage = Const.DEPOSIT_CONNECTION_ERROR_MSG;
+                    this.errorInformation.resultCode = Const.DEPOSIT_CONNECTION_ERROR;
                     new ErrorScreen(this.errorInformation).initialDisplay(false);
                     return this.errorInformation.resultCode;
                 }
@@ -130,12 +130,12 @@ namespace BriviLin
                 {
                     Application.DoEvents();
                 }
-                if (browser.DocumentTitle.Contains("エラー"))
+                if (browser.DocumentTitle.Contains(Const.ORDER_SCREEN_TITLE_ERROR_WORD))
                 {
                     browser.Dispose();
                     this.errorInformation = new ErrorInformation();
-                    this.errorInformation.errorMessage = "即PAT入金処理に失敗しました。(702)";
-                    this.errorInformation.resultCode = 702;
+                    this.errorInformation.errorMessage = Const.DEPOSIT_SCREEN_TRANSITION_ERROR_MSG;
+                    this.errorInformation.resultCode = Const.DEPOSIT_SCREEN_TRANSITION_ERROR;
                     errorScreen = new ErrorScreen(this.errorInformation);
                     errorScreen.initialDisplay(false);
                     return this.errorInformation.resultCode;
@@ -145,8 +145,8 @@ namespace BriviLin
             catch (Exception exception)
             {
                 this.errorInformation = new ErrorInformation();
-                this.errorInformation.errorMessage = "即PAT入金処理に失敗しました。通信エラーが発生しました。(701)";
-                this.errorInformation.resultCode = 701;
+                this.errorInformation.errorMessage = Const.DEPOSIT_CONNECTION_ERROR_MSG;
+                this.errorInformation.resultCode = Const.DEPOSIT_CONNECTION_ERROR;
                 new ErrorScreen(this.errorInformation).initialDisplay(false);
                 return this.errorInformation.resultCode;
             }
@@ -160,18 +160,18 @@ namespace BriviLin
             {
                 HttpResponseMessage httpResponseMessage = null;
                 Dictionary<string, string> dictionary = new Dictionary<string, string>();
-                dictionary.Add("COMMAND", "CNFRM");
-                dictionary.Add("m", this.mParameter);
-                dictionary.Add("NYUKIN", this.subscriberInformation.depositAmount);
+                dictionary.Add(Const.PARAM_COMMAND, Const.COMMAND_DEPOSIT_INPUT);
+                dictionary.Add(Const.PARAM_M, this.mParameter);
+                dictionary.Add(Const.PARAM_NYUKIN, this.subscriberInformation.depositAmount);
                 FormUrlEncodedContent content = new FormUrlEncodedContent(dictionary);
                 content.Headers.Add("Cookie", this.cookie);
-                string requestUri = string.Format("https://un.sp.jra.go.jp/jraaccount{0}/nyukin", this.bankCode);
+                string requestUri = string.Format(Const.DEPOSIT_ORDER_INPUT_URL, this.bankCode);
                 httpResponseMessage = httpClient.PostAsync(requestUri, content).Result;
                 if (httpResponseMessage.StatusCode != System.Net.HttpStatusCode.OK)
                 {
                     this.errorInformation = new ErrorInformation();
-                    this.errorInformation.errorMessage = "即PAT入金処理に失敗しました。通信エラーが発生しました。(701)";
-                    this.errorInformation.resultCode = 701;
+                    this.errorInformation.errorMessage = Const.DEPOSIT_CONNECTION_ERROR_MSG;
+                    this.errorInformation.resultCode = Const.DEPOSIT_CONNECTION_ERROR;
                     new ErrorScreen(this.errorInformation).initialDisplay(false);
                     return this.errorInformation.resultCode;
                 }
@@ -183,12 +183,12 @@ namespace BriviLin
                 {
                     Application.DoEvents();
                 }
-                if (browser.DocumentTitle.Contains("エラー"))
+                if (browser.DocumentTitle.Contains(Const.ORDER_SCREEN_TITLE_ERROR_WORD))
                 {
                     browser.Dispose();
                     this.errorInformation = new ErrorInformation();
-                    this.errorInformation.errorMessage = "即PAT入金処理に失敗しました。(702)";
-                    this.errorInformation.resultCode = 702;
+                    this.errorInformation.errorMessage = Const.DEPOSIT_SCREEN_TRANSITION_ERROR_MSG;
+                    this.errorInformation.resultCode = Const.DEPOSIT_SCREEN_TRANSITION_ERROR;
                     errorScreen = new ErrorScreen(this.errorInformation);
                     errorScreen.initialDisplay(false);
                     return this.errorInformation.resultCode;
@@ -198,8 +198,8 @@ namespace BriviLin
             catch (Exception exception)
             {
                 this.errorInformation = new ErrorInformation();
-                this.errorInformation.errorMessage = "即PAT入金処理に失敗しました。通信エラーが発生しました。(701)";
-                this.errorInformation.resultCode = 701;
+                this.errorInformation.errorMessage = Const.DEPOSIT_CONNECTION_ERROR_MSG;
+                this.errorInformation.resultCode = Const.DEPOSIT_CONNECTION_ERROR;
                 new ErrorScreen(this.errorInformation).initialDisplay(false);
                 return this.errorInformation.resultCode;
             }
@@ -213,19 +213,19 @@ namespace BriviLin
             {
                 HttpResponseMessage httpResponseMessage = null;
                 Dictionary<string, string> dictionary = new Dictionary<string, string>();
-                dictionary.Add("COMMAND", "EXEC");
-                dictionary.Add("m", this.mParameter);
-                dictionary.Add("NYUKIN", this.subscriberInformation.depositAmount);
-                dictionary.Add("PASS_WORD", this.subscriberInformation.password);
+                dictionary.Add(Const.PARAM_COMMAND, Const.COMMAND_DEPOSIT_ORDER);
+                dictionary.Add(Const.PARAM_M, this.mParameter);
+                dictionary.Add(Const.PARAM_NYUKIN, this.subscriberInformation.depositAmount);
+                dictionary.Add(Const.PARAM_PASS_WORD, this.subscriberInformation.password);
                 FormUrlEncodedContent content = new FormUrlEncodedContent(dictionary);
                 content.Headers.Add("Cookie", this.cookie);
-                string requestUri = string.Format("https://un.sp.jra.go.jp/jraaccount{0}/nyukin", this.bankCode);
+                string requestUri = string.Format(Const.DEPOSIT_ORDER_URL, this.bankCode);
                 httpResponseMessage = httpClient.PostAsync(requestUri, content).Result;
                 if (httpResponseMessage.StatusCode != System.Net.HttpStatusCode.OK)
                 {
                     this.errorInformation = new ErrorInformation();
-                    this.errorInformation.errorMessage = "即PAT入金処理に失敗しました。通信エラーが発生しました。(701)";
-                    this.errorInformation.resultCode = 701;
+                    this.errorInformation.errorMessage = Const.DEPOSIT_CONNECTION_ERROR_MSG;
+                    this.errorInformation.resultCode = Const.DEPOSIT_CONNECTION_ERROR;
                     new ErrorScreen(this.errorInformation).initialDisplay(false);
                     return this.errorInformation.resultCode;
                 }
@@ -237,12 +237,12 @@ namespace BriviLin
                 {
                     Application.DoEvents();
                 }
-                if (browser.DocumentTitle.Contains("エラー"))
+                if (browser.DocumentTitle.Contains(Const.ORDER_SCREEN_TITLE_ERROR_WORD))
                 {
                     browser.Dispose();
                     this.errorInformation = new ErrorInformation();
-                    this.errorInformation.errorMessage = "即PAT入金処理に失敗しました。(702)";
-                    this.errorInformation.resultCode = 702;
+                    this.errorInformation.errorMessage = Const.DEPOSIT_SCREEN_TRANSITION_ERROR_MSG;
+                    this.errorInformation.resultCode = Const.DEPOSIT_SCREEN_TRANSITION_ERROR;
                     errorScreen = new ErrorScreen(this.errorInformation);
                     errorScreen.initialDisplay(false);
                     return this.errorInformation.resultCode;
@@ -252,8 +252,8 @@ namespace BriviLin
             catch (Exception exception)
             {
                 this.errorInformation = new ErrorInformation();
-                this.errorInformation.errorMessage = "即PAT入金処理に失敗しました。通信エラーが発生しました。(701)";
-                this.errorInformation.resultCode = 701;
+                this.errorInformation.errorMessage = Const.DEPOSIT_CONNECTION_ERROR_MSG;
+                this.errorInformation.resultCode = Const.DEPOSIT_CONNECTION_ERROR;
                 new ErrorScreen(this.errorInformation).initialDisplay(false);
                 return this.errorInformation.resultCode;
             }

@@ -124,7 +124,7 @@ namespace BriviLin
             // The message goes in as raw HTML, so the <br> tags that callers put in messages
             // render as line breaks. The div's fixed 220px height with overflow-y auto supplies a
             // scrollbar for long text, because the control's own scrollbars are turned off.
-            string htmlErrorMessage = ("<html>" + "<div style='overflow-x: hidden; overflow-y:auto; height: 220px; margin:4px 5px 4px 5px;" + "word-break:break-all; font-size:12px;" + "font-family:MS UI Gothic" + "'>" + errorInformation.errorMessage) + "</div>" + "</html>";
+            string htmlErrorMessage = Const.ERROR_MSG_STR + errorInformation.errorMessage + Const.ERROR_MSG_END;
 
 
             // OpenNew(true) replaces the blank page with a fresh document before the markup is

@@ -94,12 +94,12 @@ namespace BriviLin
 
                 // .Result blocks the calling thread until the reply arrives. A transport failure
                 // surfaces as an AggregateException and lands in the catch below with code 303.
-                res = httpClient.PostAsync("https://www.ipat.jra.go.jp/index.cgi", content).Result;
+                res = httpClient.PostAsync(Const.BETTING_INITIAL_SCREEN_URL, content).Result;
 
                 if (res.StatusCode != HttpStatusCode.OK)
                 {
-                    errorInformation.errorMessage = "認証処理に失敗しました。通信エラーが発生しました。(303)";
-                    errorInformation.resultCode = 303;
+                    errorInformation.errorMessage = Const.AUTH_CONNECTION_ERROR_MSG;
+                    errorInformation.resultCode = Const.AUTH_CONNECTION_ERROR;
                     ErrorScreen forPreDispErr3 = new ErrorScreen(errorInformation);
                     forPreDispErr3.initialDisplay(false);
                     return errorInformation.resultCode;
@@ -108,11 +108,11 @@ namespace BriviLin
                 responseString = res.Content.ReadAsStringAsync().Result;
 
                 // A page without the marker is reported with code 301 and no date is stored.
-                Boolean forIf1 = responseString.Contains("NAME=uh VALUE=");
+                Boolean forIf1 = responseString.Contains(Const.SEARCH_OPERATION_DATE);
                 if (!forIf1)
                 {
-                    errorInformation.errorMessage = "ネット投票受付時間外です。(301)";
-                    errorInformation.resultCode = 301;
+                    errorInformation.errorMessage = Const.BETTING_RECEPTION_TIMEOVER_MSG;
+                    errorInformation.resultCode = Const.BETTING_RECEPTION_TIMEOVER;
                     ErrorScreen forPreDispErr1 = new ErrorScreen(errorInformation);
                     forPreDispErr1.initialDisplay(false);
                     return errorInformation.resultCode;
@@ -122,16 +122,16 @@ namespace BriviLin
                 // marker's length) + 1 = 115, so one character after the marker is skipped and
                 // characters 115 to 120 become the six-character date. If the page ends sooner,
                 // Substring throws and the catch returns 303.
-                subIndex1 = responseString.IndexOf("NAME=uh VALUE=");
-                subIndex1 = "NAME=uh VALUE=".Length + subIndex1 + 1;
-                string operationDate = responseString.Substring(subIndex1, 6);
+                subIndex1 = responseString.IndexOf(Const.SEARCH_OPERATION_DATE);
+                subIndex1 = Const.SEARCH_OPERATION_DATE.Length + subIndex1 + 1;
+                string operationDate = responseString.Substring(subIndex1, Const.OPERATION_DATE_DIGIT);
                 subscriberInformation.operationDate = operationDate;
 
             }
             catch (Exception)
             {
-                errorInformation.errorMessage = "認証処理に失敗しました。通信エラーが発生しました。(303)";
-                errorInformation.resultCode = 303;
+                errorInformation.errorMessage = Const.AUTH_CONNECTION_ERROR_MSG;
+                errorInformation.resultCode = Const.AUTH_CONNECTION_ERROR;
                 ErrorScreen forPreDispErr2 = new ErrorScreen(errorInformation);
                 forPreDispErr2.initialDisplay(false);
                 return errorInformation.resultCode;
@@ -149,12 +149,12 @@ namespace BriviLin
             AuthenticationResponse authenticationResponse = null;
 
             Dictionary<string, string> data = new Dictionary<string, string>();
-            data.Add("reqid", "1001");
-            data.Add("inetid", subscriberInformation.inetId);
-            data.Add("uh", subscriberInformation.operationDate);
+            data.Add(Const.PARAM_REQID, Const.REQID_AUTH);
+            data.Add(Const.PARAM_INETID, subscriberInformation.inetId);
+            data.Add(Const.PARAM_UH, subscriberInformation.operationDate);
             // Subscriber number, password and pArsNumber are joined with no separator into one
             // field. A null part contributes nothing to the joined string.
-            data.Add("u", subscriberInformation.subscriberNumber + subscriberInformation.password + subscriberInformation.pArsNumber);
+            data.Add(Const.PARAM_U, subscriberInformation.subscriberNumber + subscriberInformation.password + subscriberInformation.pArsNumber);
             // Sent as application/x-www-form-urlencoded, so each value is escaped by
             // FormUrlEncodedContent.
             FormUrlEncodedContent encodedContent = new FormUrlEncodedContent(data);
@@ -167,19 +167,18 @@ namespace BriviLin
 
             try
             {
-                res = httpClient.PostAsync("https://www.ipat.jra.go.jp/2017/pw_890_i.cgi", encodedContent).Result;
+                res = httpClient.PostAsync(Const.AUTH_REQUEST_SEND_URL, encodedContent).Result;
                 if (res.StatusCode != HttpStatusCode.OK)
                 {
                     if (getAfterBalanceInformationFlag == false)
                     {
-                        errorInformation.errorMessage = "認証処理に失敗しました。通信エラーが発生しました。(303)";
-                        errorInformation.resultCode = 303;
+                        errorInformation.errorMessage = Const.AUTH_CONNECTION_ERROR_MSG;
+                        errorInformation.resultCode = Const.AUTH_CONNECTION_ERROR;
                     }
                     else
                     {
-                        errorInformation.errorMessage = "即PAT入出金処理後の残高情報取得に失敗しました。<br>" +
-                                                       "入出金処理後の残高は、残高照会でご確認ください。(603)";
-                        errorInformation.resultCode = 603;
+                        errorInformation.errorMessage = Const.DEPOSIT_WITHDRAW_AFTER_BALANCE_GET_ERROR_MSG;
+                        errorInformation.resultCode = Const.DEPOSIT_WITHDRAW_AFTER_BALANCE_GET_ERROR;
                     }
                     ErrorScreen forPreDispErr7 = new ErrorScreen(errorInformation);
                     forPreDispErr7.initialDisplay(false);
@@ -196,19 +195,17 @@ namespace BriviLin
 
                 // Only "000" counts as success. In sign-in mode the service's erm text is appended
                 // after <br> tags so it appears on its own lines in the HTML dialog.
-                if (authenticationResponse.erc != "000")
+                if (authenticationResponse.erc != Const.IPAT_RESPONSE_OK)
                 {
                     if (getAfterBalanceInformationFlag == false)
                     {
-                        errorInformation.errorMessage = "認証処理に失敗しました。(302)<br><br>＜ネット投票からのエラーメッセージ＞<br>" +
-                                                       authenticationResponse.erm;
-                        errorInformation.resultCode = 302;
+                        errorInformation.errorMessage = string.Format(Const.AUTH_ERROR_MSG, authenticationResponse.erm);
+                        errorInformation.resultCode = Const.AUTH_ERROR;
                     }
                     else
                     {
-                        errorInformation.errorMessage = "即PAT入出金処理後の残高情報取得に失敗しました。<br>" +
-                                                       "入出金処理後の残高は、残高照会でご確認ください。(603)";
-                        errorInformation.resultCode = 603;
+                        errorInformation.errorMessage = Const.DEPOSIT_WITHDRAW_AFTER_BALANCE_GET_ERROR_MSG;
+                        errorInformation.resultCode = Const.DEPOSIT_WITHDRAW_AFTER_BALANCE_GET_ERROR;
                     }
                     authenticationError = new ErrorScreen(errorInformation);
                     authenticationError.initialDisplay(false);
@@ -225,14 +222,13 @@ namespace BriviLin
             {
                 if (getAfterBalanceInformationFlag == false)
                 {
-                    errorInformation.errorMessage = "認証処理に失敗しました。通信エラーが発生しました。(303)";
-                    errorInformation.resultCode = 303;
+                    errorInformation.errorMessage = Const.AUTH_CONNECTION_ERROR_MSG;
+                    errorInformation.resultCode = Const.AUTH_CONNECTION_ERROR;
                 }
                 else
                 {
-                    errorInformation.errorMessage = "即PAT入出金処理後の残高情報取得に失敗しました。<br>" +
-                                                    "入出金処理後の残高は、残高照会でご確認ください。(603)";
-                    errorInformation.resultCode = 603;
+                    errorInformation.errorMessage = Const.DEPOSIT_WITHDRAW_AFTER_BALANCE_GET_ERROR_MSG;
+                    errorInformation.resultCode = Const.DEPOSIT_WITHDRAW_AFTER_BALANCE_GET_ERROR;
                 }
                 ErrorScreen forPreDispErr8 = new ErrorScreen(errorInformation);
                 forPreDispErr8.initialDisplay(false);

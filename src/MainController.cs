@@ -67,27 +67,27 @@ namespace BriviLin
 
             var reslutCode = 0;
 
-            if (this.executeMode.Equals("bet"))
+            if (this.executeMode.Equals(Const.BET_NORMAL))
             {
                 BetController betController = new BetController(this.subscriberInformation);
                 reslutCode = betController.betNormal();
             }
-            else if (this.executeMode.Equals("win5"))
+            else if (this.executeMode.Equals(Const.BET_WIN5))
             {
                 BetController betController = new BetController(this.subscriberInformation);
                 reslutCode = betController.betWin5();
             }
-            else if (this.executeMode.Equals("disp"))
+            else if (this.executeMode.Equals(Const.PURCHASE_STATUS))
             {
                 PurchaseStatusInquiryController purchaseStatusInquiryController = new PurchaseStatusInquiryController(this.subscriberInformation);
                 reslutCode = purchaseStatusInquiryController.purchaseStatusInquiry();
             }
-            else if (this.executeMode.Equals("deposit"))
+            else if (this.executeMode.Equals(Const.DEPOSIT))
             {
                 DepositController depositController = new DepositController(this.subscriberInformation);
                 reslutCode = depositController.deposit();
             }
-            else if (this.executeMode.Equals("withdraw"))
+            else if (this.executeMode.Equals(Const.WITHDRAW))
             {
                 WithdrawController withdrawController = new WithdrawController(this.subscriberInformation);
                 reslutCode = withdrawController.withdraw();
@@ -106,8 +106,8 @@ namespace BriviLin
             int modeChecker = 0; //0:異常 1:投票・WIN5・入金 2:残高照会・出金
             var commandLineArgumentsCount = this.args.Length;
 
-            string[] modeChecker1 = { "bet", "win5", "deposit" };
-            string[] modeChecker2 = { "disp", "withdraw" };
+            string[] modeChecker1 = { Const.BET_NORMAL, Const.BET_WIN5, Const.DEPOSIT };
+            string[] modeChecker2 = { Const.PURCHASE_STATUS, Const.WITHDRAW };
 
             int modeChecker1Count = modeChecker1.Length;
             int modeChecker2Count = modeChecker2.Length;
@@ -136,10 +136,10 @@ namespace BriviLin
                     this.executeMode = this.args[0];
                     switch (commandLineArgumentsCount)
                     {
-                        case 6:
-                        case 7:
+                        case Const.PARAM_CHECK_01:
+                        case Const.PARAM_CHECK_02:
                             //INETID
-                            Regex inetidRegex = new Regex("(^[0-9a-zA-Z]{" + 8 + "})$");
+                            Regex inetidRegex = new Regex("(^[0-9a-zA-Z]{" + Const.INETID_DIGIT + "})$");
                             string inetid = this.args[1];
                             if (inetidRegex.IsMatch(inetid))
                             {
@@ -148,8 +148,8 @@ namespace BriviLin
                             else
                             {
                                 //エラー情報
-                                this.errorInformation.resultCode = 201;
-                                this.errorInformation.errorMessage = "起動に失敗しました。(201)";
+                                this.errorInformation.resultCode = Const.INPUT_CHECK_ERROR;
+                                this.errorInformation.errorMessage = Const.INPUT_CHECK_ERROR_MSG;
 
                                 ErrorScreen errorScreen = new ErrorScreen(this.errorInformation);
                                 errorScreen.initialDisplay(false);
@@ -158,7 +158,7 @@ namespace BriviLin
                             }
 
                             //加入者番号
-                            Regex subscriberNumberRegex = new Regex("(^[0-9]{" + 8 + "})$");
+                            Regex subscriberNumberRegex = new Regex("(^[0-9]{" + Const.SUBSCRIBER_NO_DIGIT + "})$");
                             string subscriberNumber = this.args[2];
                             if (subscriberNumberRegex.IsMatch(subscriberNumber))
                             {
@@ -167,8 +167,8 @@ namespace BriviLin
                             else
                             {
                                 //エラー情報
-                                this.errorInformation.resultCode = 201;
-                                this.errorInformation.errorMessage = "起動に失敗しました。(201)";
+                                this.errorInformation.resultCode = Const.INPUT_CHECK_ERROR;
+                                this.errorInformation.errorMessage = Const.INPUT_CHECK_ERROR_MSG;
 
                                 ErrorScreen errorScreen = new ErrorScreen(this.errorInformation);
                                 errorScreen.initialDisplay(false);
@@ -177,7 +177,7 @@ namespace BriviLin
                             }
 
                             //暗証番号
-                            Regex passwordRegex = new Regex("(^[0-9]{" + 4 + "})$");
+                            Regex passwordRegex = new Regex("(^[0-9]{" + Const.PASSWORD_DIGIT + "})$");
                             string password = this.args[3];
                             if (passwordRegex.IsMatch(password))
                             {
@@ -187,8 +187,8 @@ namespace BriviLin
                             else
                             {
                                 //エラー情報
-                                this.errorInformation.resultCode = 201;
-                                this.errorInformation.errorMessage = "起動に失敗しました。(201)";
+                                this.errorInformation.resultCode = Const.INPUT_CHECK_ERROR;
+                                this.errorInformation.errorMessage = Const.INPUT_CHECK_ERROR_MSG;
 
                                 ErrorScreen errorScreen = new ErrorScreen(this.errorInformation);
                                 errorScreen.initialDisplay(false);
@@ -197,7 +197,7 @@ namespace BriviLin
                             }
 
                             //PARS番号
-                            Regex pArsNumberRegex = new Regex("(^[0-9]{" + 4 + "})$");
+                            Regex pArsNumberRegex = new Regex("(^[0-9]{" + Const.PARSNO_DIGIT + "})$");
                             string pArsNumber = this.args[4];
                             if (pArsNumberRegex.IsMatch(pArsNumber))
                             {
@@ -206,8 +206,8 @@ namespace BriviLin
                             else
                             {
                                 //エラー情報
-                                this.errorInformation.resultCode = 201;
-                                this.errorInformation.errorMessage = "起動に失敗しました。(201)";
+                                this.errorInformation.resultCode = Const.INPUT_CHECK_ERROR;
+                                this.errorInformation.errorMessage = Const.INPUT_CHECK_ERROR_MSG;
 
                                 ErrorScreen errorScreen = new ErrorScreen(this.errorInformation);
                                 errorScreen.initialDisplay(false);
@@ -215,22 +215,22 @@ namespace BriviLin
                                 return this.errorInformation.resultCode;
                             }
 
-                            if (this.executeMode == "deposit")
+                            if (this.executeMode == Const.DEPOSIT)
                             {
                                 //入金金額
                                 Regex depositAmountRegex = new Regex("^([0-9])+$");
                                 string depositAmount = this.args[5];
                                 if (depositAmountRegex.IsMatch(depositAmount))
                                 {
-                                    if (Convert.ToInt32(depositAmount) >= 100)
+                                    if (Convert.ToInt32(depositAmount) >= Const.DEPOSIT_MIN)
                                     {
                                         this.subscriberInformation.depositAmount = depositAmount;
                                     }
                                     else
                                     {
                                         //エラー情報
-                                        this.errorInformation.resultCode = 201;
-                                        this.errorInformation.errorMessage = "起動に失敗しました。(201)";
+                                        this.errorInformation.resultCode = Const.INPUT_CHECK_ERROR;
+                                        this.errorInformation.errorMessage = Const.INPUT_CHECK_ERROR_MSG;
 
                                         ErrorScreen errorScreen = new ErrorScreen(this.errorInformation);
                                         errorScreen.initialDisplay(false);
@@ -241,8 +241,8 @@ namespace BriviLin
                                 else
                                 {
                                     //エラー情報
-                                    this.errorInformation.resultCode = 201;
-                                    this.errorInformation.errorMessage = "起動に失敗しました。(201)";
+                                    this.errorInformation.resultCode = Const.INPUT_CHECK_ERROR;
+                                    this.errorInformation.errorMessage = Const.INPUT_CHECK_ERROR_MSG;
 
                                     ErrorScreen errorScreen = new ErrorScreen(this.errorInformation);
                                     errorScreen.initialDisplay(false);
@@ -279,7 +279,7 @@ namespace BriviLin
                             }
 
                             //投票データファイルパスの設定
-                            if (this.executeMode == "bet" || this.executeMode == "win5")
+                            if (this.executeMode == Const.BET_NORMAL || this.executeMode == Const.BET_WIN5)
                             {
                                 this.subscriberInformation.betDataFilePath = this.args[5];
                             }
@@ -290,8 +290,8 @@ namespace BriviLin
             }
 
             //エラー情報
-            this.errorInformation.resultCode = 201;
-            this.errorInformation.errorMessage = "起動に失敗しました。(201)";
+            this.errorInformation.resultCode = Const.INPUT_CHECK_ERROR;
+            this.errorInformation.errorMessage = Const.INPUT_CHECK_ERROR_MSG;
 
             ErrorScreen result = new ErrorScreen(this.errorInformation);
             result.initialDisplay(false);

@@ -72,24 +72,24 @@ namespace BriviLin
             {
                 //残高照会ユーザー情報をインターネット投票システムに送信する
                 Dictionary<string, string> param = new Dictionary<string, string>();
-                param.Add("reqid", "3003");
-                param.Add("inetid", subscriberInformation.inetId);
-                param.Add("uh", subscriberInformation.operationDate);
-                param.Add("u", subscriberInformation.userInformation);
+                param.Add(Const.PARAM_REQID, Const.REQID_BALANCE);
+                param.Add(Const.PARAM_INETID, subscriberInformation.inetId);
+                param.Add(Const.PARAM_UH, subscriberInformation.operationDate);
+                param.Add(Const.PARAM_U, subscriberInformation.userInformation);
 
                 FormUrlEncodedContent content = new FormUrlEncodedContent(param);
-                HttpResponseMessage responseMessage = IpatBase.httpClient.PostAsync("https://www.ipat.jra.go.jp/2017/pw_892_i.cgi", content).Result;
+                HttpResponseMessage responseMessage = IpatBase.httpClient.PostAsync(Const.BALANCE_URL, content).Result;
 
                 if (responseMessage.StatusCode != HttpStatusCode.OK)
                 {
                     ErrorInformation errorInformation = new ErrorInformation();
-                    errorInformation.errorMessage = "残高照会処理に失敗しました。通信エラーが発生しました。(501)";
-                    errorInformation.resultCode = 501;
+                    errorInformation.errorMessage = Const.PURCHASE_STATUS_INQUIRY_CONNECTION_ERROR_MSG;
+                    errorInformation.resultCode = Const.PURCHASE_STATUS_INQUIRY_CONNECTION_ERROR;
 
                     ErrorScreen errorScreen = new ErrorScreen(errorInformation);
                     errorScreen.initialDisplay(false);
 
-                    return 501;
+                    return Const.PURCHASE_STATUS_INQUIRY_CONNECTION_ERROR;
                 }
 
                 //レスポンスから、残高情報を取得する
@@ -109,13 +109,13 @@ namespace BriviLin
             catch (Exception)
             {
                 ErrorInformation errorInformation = new ErrorInformation();
-                errorInformation.errorMessage = "残高照会処理に失敗しました。通信エラーが発生しました。(501)";
-                errorInformation.resultCode = 501;
+                errorInformation.errorMessage = Const.PURCHASE_STATUS_INQUIRY_CONNECTION_ERROR_MSG;
+                errorInformation.resultCode = Const.PURCHASE_STATUS_INQUIRY_CONNECTION_ERROR;
 
                 ErrorScreen errorScreen = new ErrorScreen(errorInformation);
                 errorScreen.initialDisplay(false);
 
-                return 501;
+                return Const.PURCHASE_STATUS_INQUIRY_CONNECTION_ERROR;
             }
 
             return 0;

@@ -169,7 +169,7 @@ namespace BriviLin
             this.inquiryDate.Text = now.ToString("yyyy年M月d日(HH:mm:ss) 現在", System.Globalization.DateTimeFormatInfo.InvariantInfo);
 
             long amount = long.Parse(purchaseStatusInquiryInformation.balanceInformation.Substring(5, 10));
-            this.purchaseLimit.Text = String.Format("{0:#,0}", amount * 100) + "円";
+            this.purchaseLimit.Text = String.Format("{0:#,0}", amount * Const.PURCHASE_UNIT) + "円";
 
             long count = long.Parse(purchaseStatusInquiryInformation.balanceInformation.Substring(0, 5));
             this.numberPurchases.Text = String.Format("{0:#,0}", count) + "件";

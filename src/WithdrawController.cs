@@ -116,22 +116,22 @@ namespace BriviLin
             {
                 //出金初期画面要求パラメータを設定する。
                 Dictionary<string, string> param = new Dictionary<string, string>();
-                param.Add("COMMAND", string.Empty);
-                param.Add("m", this.mParameter);
+                param.Add(Const.PARAM_COMMAND, string.Empty);
+                param.Add(Const.PARAM_M, this.mParameter);
 
                 var content = new FormUrlEncodedContent(param);
                 content.Headers.Add("Cookie", this.cookie);
 
                 //出金初期画面要求送信処理を行う
-                string withdrawInitialDisplayAddress = String.Format("https://un.sp.jra.go.jp/jraaccount{0}/syukkin", this.bankCode);
+                string withdrawInitialDisplayAddress = String.Format(Const.WITHDRAW_ORDER_INITIAL_URL, this.bankCode);
                 HttpResponseMessage responseMessage = IpatBase.httpClient.PostAsync(withdrawInitialDisplayAddress, content).Result;
 
                 //ステータスコードがOK（200）でない場合、エラー画面を表示する
                 if (responseMessage.StatusCode != HttpStatusCode.OK)
                 {
                     ErrorInformation errorInformation = new ErrorInformation();
-                    errorInformation.errorMessage = "即PAT出金処理に失敗しました。通信エラーが発生しました。(801)";
-                    errorInformation.resultCode = 801;
+                    errorInformation.errorMessage = Const.WITHDRAW_CONNECTION_ERROR_MSG;
+                    errorInformation.resultCode = Const.WITHDRAW_CONNECTION_ERROR;
 
                     ErrorScreen errorScreen = new ErrorScreen(errorInformation);
                     errorScreen.initialDisplay(false);
@@ -152,12 +152,12 @@ namespace BriviLin
                 }
 
                 //レスポンスが異常、かつ、画面タイトルにエラーを含む場合
-                if (web.DocumentTitle.Contains("エラー"))
+                if (web.DocumentTitle.Contains(Const.ORDER_SCREEN_TITLE_ERROR_WORD))
                 {
                     web.Dispose();
                     ErrorInformation errorInformation = new ErrorInformation();
-                    errorInformation.errorMessage = "即PAT出金処理に失敗しました。(802)";
-                    errorInformation.resultCode = 802;
+                    errorInformation.errorMessage = Const.WITHDRAW_SCREEN_TRANSITION_ERROR_MSG;
+                    errorInformation.resultCode = Const.WITHDRAW_SCREEN_TRANSITION_ERROR;
 
                     ErrorScreen errorScreen = new ErrorScreen(errorInformation);
                     errorScreen.initialDisplay(false);
@@ -169,8 +169,8 @@ namespace BriviLin
             catch (Exception)
             {
                 ErrorInformation errorInformation = new ErrorInformation();
-                errorInformation.errorMessage = "即PAT出金処理に失敗しました。通信エラーが発生しました。(801)";
-                errorInformation.resultCode = 801;
+                errorInformation.errorMessage = Const.WITHDRAW_CONNECTION_ERROR_MSG;
+                errorInformation.resultCode = Const.WITHDRAW_CONNECTION_ERROR;
 
                 ErrorScreen errorScreen = new ErrorScreen(errorInformation);
                 errorScreen.initialDisplay(false);
@@ -191,23 +191,23 @@ namespace BriviLin
             {
                 //出金注文画面要求パラメータを設定する。
                 Dictionary<string, string> param = new Dictionary<string, string>();
-                param.Add("COMMAND", "EXEC");
-                param.Add("m", this.mParameter);
-                param.Add("PASS_WORD", this.subscriberInformation.password);
+                param.Add(Const.PARAM_COMMAND, Const.COMMAND_WITHDRAW_ORDER);
+                param.Add(Const.PARAM_M, this.mParameter);
+                param.Add(Const.PARAM_PASS_WORD, this.subscriberInformation.password);
 
                 var content = new FormUrlEncodedContent(param);
                 content.Headers.Add("Cookie", this.cookie);
 
                 //出金注文画面要求送信処理を行う
-                var url = String.Format("https://un.sp.jra.go.jp/jraaccount{0}/syukkin", this.bankCode);
+                var url = String.Format(Const.WITHDRAW_ORDER_URL, this.bankCode);
                 HttpResponseMessage responseMessage = IpatBase.httpClient.PostAsync(url, content).Result;
 
                 //ステータスコードがOK（200）でない場合、エラー画面を表示する
                 if (responseMessage.StatusCode != HttpStatusCode.OK)
                 {
                     ErrorInformation errorInformation = new ErrorInformation();
-                    errorInformation.errorMessage = "即PAT出金処理に失敗しました。通信エラーが発生しました。(801)";
-                    errorInformation.resultCode = 801;
+                    errorInformation.errorMessage = Const.WITHDRAW_CONNECTION_ERROR_MSG;
+                    errorInformation.resultCode = Const.WITHDRAW_CONNECTION_ERROR;
 
                     ErrorScreen errorScreen = new ErrorScreen(errorInformation);
                     errorScreen.initialDisplay(false);
@@ -228,12 +228,12 @@ namespace BriviLin
                 }
 
                 //レスポンスが異常、かつ、画面タイトルにエラーを含む場合
-                if (web.DocumentTitle.Contains("エラー"))
+                if (web.DocumentTitle.Contains(Const.ORDER_SCREEN_TITLE_ERROR_WORD))
                 {
                     web.Dispose();
                     ErrorInformation errorInformation = new ErrorInformation();
-                    errorInformation.errorMessage = "即PAT出金処理に失敗しました。(802)";
-                    errorInformation.resultCode = 802;
+                    errorInformation.errorMessage = Const.WITHDRAW_SCREEN_TRANSITION_ERROR_MSG;
+                    errorInformation.resultCode = Const.WITHDRAW_SCREEN_TRANSITION_ERROR;
 
                     ErrorScreen errorScreen = new ErrorScreen(errorInformation);
                     errorScreen.initialDisplay(false);
@@ -245,8 +245,8 @@ namespace BriviLin
             catch (Exception)
             {
                 ErrorInformation errorInformation = new ErrorInformation();
-                errorInformation.errorMessage = "即PAT出金処理に失敗しました。通信エラーが発生しました。(801)";
-                errorInformation.resultCode = 801;
+                errorInformation.errorMessage = Const.WITHDRAW_CONNECTION_ERROR_MSG;
+                errorInformation.resultCode = Const.WITHDRAW_CONNECTION_ERROR;
 
                 ErrorScreen errorScreen = new ErrorScreen(errorInformation);
                 errorScreen.initialDisplay(false);
