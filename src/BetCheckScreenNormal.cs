@@ -609,9 +609,8 @@ namespace BriviLin {
         protected override void Dispose(bool disposing) {
             if (disposing) {
                 try {
-                    Container container = components;
-                    if (container != null) {
-                        container.Dispose();
+                    if (components != null) {
+                        components.Dispose();
                     }
                 } finally {
                     base.Dispose(true);

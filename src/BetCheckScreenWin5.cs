@@ -189,7 +189,7 @@ namespace BriviLin
         }
 
         [HandleProcessCorruptedStateExceptions]
-        protected override void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool disposing)
+        protected override void Dispose(bool disposing)
         {
             if (disposing)
             {
@@ -631,15 +631,13 @@ namespace BriviLin
         /// </summary>
         public void initialDisplay()
         {
-            bool flag = true;
-
             for (int i = 0; i < betDataWin5.displayBetDataWin5.Count; i++)
             {
                 DisplayBetDataWin5 dbw = betDataWin5.displayBetDataWin5[i];
 
                 string unfoldFlag = "";
 
-                if (dbw.unfoldFlag == flag)
+                if (dbw.unfoldFlag == true)
                 {
                     unfoldFlag = "＋";
                 }

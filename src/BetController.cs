@@ -67,7 +67,7 @@ namespace BriviLin
             // Log
 
             DirectoryInfo di1 = new System.IO.DirectoryInfo(Directory.GetCurrentDirectory());
-            DirectoryInfo di2 = di1.CreateSubdirectory("tohyo_log");
+            di1.CreateSubdirectory("tohyo_log");
             FileStream fs1 = null;
             try
             {
@@ -240,7 +240,7 @@ namespace BriviLin
             // Log
 
             DirectoryInfo di1 = new System.IO.DirectoryInfo(Directory.GetCurrentDirectory());
-            DirectoryInfo di2 = di1.CreateSubdirectory("tohyo_log");
+            di1.CreateSubdirectory("tohyo_log");
             FileStream fs1 = null;
             try
             {

@@ -396,13 +396,12 @@ namespace BriviLin
 
         public void initialDisplay()
         {
-            bool flag = true;
             for (int index = 0; index < this.betDataNormal.displayBetDataNormal.Count; ++index)
             {
                 DisplayBetDataNormal displayBetDataNormal = this.betDataNormal.displayBetDataNormal[index];
                 string empty;
 
-                if (displayBetDataNormal.unfoldFlag == flag)
+                if (displayBetDataNormal.unfoldFlag == true)
                     empty = "＋";
                 else
                     empty = "";
@@ -415,20 +414,19 @@ namespace BriviLin
                   displayBetDataNormal.initialDisplayInformationNormal.betContent,
                   displayBetDataNormal.initialDisplayInformationNormal.amount
                 };
-                this.dataTable.Rows.Add((object[])strArray);
+                this.dataTable.Rows.Add(strArray);
             }
 
             long val = long.Parse(betDataNormal.totalAmount);
             totalAmount.Text = string.Format("{0:#,0}", val) + "円";
 
-            BetResultInformation resultInformation = this.betResultInformation;
-            this.receiptNumber.Text = "受付番号：" + resultInformation.displayAcceptNumber;
-            this.receiptTime.Text = "受付時刻：" + resultInformation.displayAcceptTime.Substring(0, 2) + ":" + resultInformation.displayAcceptTime.Substring(2, 2);
+            this.receiptNumber.Text = "受付番号：" + this.betResultInformation.displayAcceptNumber;
+            this.receiptTime.Text = "受付時刻：" + this.betResultInformation.displayAcceptTime.Substring(0, 2) + ":" + this.betResultInformation.displayAcceptTime.Substring(2, 2);
 
-            long num1 = long.Parse(resultInformation.displayAcceptCombinationNumber);
+            long num1 = long.Parse(this.betResultInformation.displayAcceptCombinationNumber);
             this.acceptBetNumber.Text = "受付ベット数：" + string.Format("{0:#,0}", num1);
 
-            string acceptBalanceInformation = resultInformation.displayBalanceInformation;
+            string acceptBalanceInformation = this.betResultInformation.displayBalanceInformation;
             long val1 = long.Parse(acceptBalanceInformation.Substring(5, 10)) * Const.PURCHASE_UNIT;
             this.purchaseLimit.Text = string.Format("{0:#,0}", val1) + "円";
 
@@ -442,7 +440,7 @@ namespace BriviLin
         {
             if (e.RowIndex >= 0)
             {
-                if (this.betList.Rows[e.RowIndex].Cells[e.ColumnIndex].Value.Equals((object)"＋"))
+                if (this.betList.Rows[e.RowIndex].Cells[e.ColumnIndex].Value.Equals("＋"))
                 {
                     int index3 = this.betList.FirstDisplayedScrollingRowIndex;
                     object obj = this.betList.Rows[e.RowIndex].Cells[1].Value;
@@ -465,7 +463,7 @@ namespace BriviLin
                                     displayBetDataNormal.unfoldDisplayInformationNormal[index2].betContent,
                                     displayBetDataNormal.unfoldDisplayInformationNormal[index2].amount
                                 };
-                                this.dataTable.Rows.Add((object[])strArray);
+                                this.dataTable.Rows.Add(strArray);
                             }
                         }
                         else
@@ -473,7 +471,7 @@ namespace BriviLin
                     }
                     this.betList.FirstDisplayedScrollingRowIndex = index3;
                 }
-                else if (this.betList.Rows[e.RowIndex].Cells[e.ColumnIndex].Value.Equals((object)"－"))
+                else if (this.betList.Rows[e.RowIndex].Cells[e.ColumnIndex].Value.Equals("－"))
                 {
                     int index3 = this.betList.FirstDisplayedScrollingRowIndex;
                     object obj = this.betList.Rows[e.RowIndex].Cells[1].Value;
@@ -487,7 +485,7 @@ namespace BriviLin
                             int index2 = int.Parse(obj.ToString()) - 1;
                             DisplayBetDataNormal displayBetDataNormal = this.betDataNormal.displayBetDataNormal[index2];
                             string[] strArray = new string[7] { empty, displayBetDataNormal.betNumber, displayBetDataNormal.date, displayBetDataNormal.placeName, displayBetDataNormal.raceNumber, displayBetDataNormal.initialDisplayInformationNormal.betContent, displayBetDataNormal.initialDisplayInformationNormal.amount };
-                            this.dataTable.Rows.Add((object[])strArray);
+                            this.dataTable.Rows.Add(strArray);
                             if (index1 + 1 < table.Rows.Count && table.Rows[index1 + 1].ItemArray[1].Equals(obj))
                             {
                                 int nextIndex = index1 + 1;

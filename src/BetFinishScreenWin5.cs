@@ -77,26 +77,16 @@ namespace BriviLin
 
             //datapropertynameの指定
             //データグリッドビューのヘッダー
-            string unfoldText = "unfold"; //列展開
-            this.betList.Columns[unfoldText].DataPropertyName = unfoldText;
-            string numberText = "number"; //件
-            this.betList.Columns[numberText].DataPropertyName = numberText;
-            string eventDateText = "eventDate"; //開催年月日
-            this.betList.Columns[eventDateText].DataPropertyName = eventDateText;
-            string firstRaceText = "race1"; //1R
-            this.betList.Columns[firstRaceText].DataPropertyName = firstRaceText;
-            string secondRaceText = "race2"; //2R
-            this.betList.Columns[secondRaceText].DataPropertyName = secondRaceText;
-            string thirdRaceText = "race3"; //3R
-            this.betList.Columns[thirdRaceText].DataPropertyName = thirdRaceText;
-            string fourthRaceText = "race4"; //4R
-            this.betList.Columns[fourthRaceText].DataPropertyName = fourthRaceText;
-            string fifthRaceText = "race5"; //5R
-            this.betList.Columns[fifthRaceText].DataPropertyName = fifthRaceText;
-            string combinationNumberText = "combinationNumber"; //組数
-            this.betList.Columns[combinationNumberText].DataPropertyName = combinationNumberText;
-            string amountText = "amount"; //購入額
-            this.betList.Columns[amountText].DataPropertyName = amountText;
+            this.betList.Columns["unfold"].DataPropertyName = "unfold"; //列展開
+            this.betList.Columns["number"].DataPropertyName = "number"; //件
+            this.betList.Columns["eventDate"].DataPropertyName = "eventDate"; //開催年月日
+            this.betList.Columns["race1"].DataPropertyName = "race1"; //1R
+            this.betList.Columns["race2"].DataPropertyName = "race2"; //2R
+            this.betList.Columns["race3"].DataPropertyName = "race3"; //3R
+            this.betList.Columns["race4"].DataPropertyName = "race4"; //4R
+            this.betList.Columns["race5"].DataPropertyName = "race5"; //5R
+            this.betList.Columns["combinationNumber"].DataPropertyName = "combinationNumber"; //組数
+            this.betList.Columns["amount"].DataPropertyName = "amount"; //購入額
             betList.DataSource = dataTable;
 
         }
@@ -552,10 +542,8 @@ namespace BriviLin
         /// </summary>
         public void initialDisplay()
         {
-            const Boolean normal = true;
             DisplayBetDataWin5 rowData;
             var displayCount = 0;   //表示行数カウント
-            BetResultInformation information;
 
             if (betDataWin5.displayBetDataWin5.Count > 0 )
             {
@@ -563,7 +551,7 @@ namespace BriviLin
                 {
                     rowData = betDataWin5.displayBetDataWin5[displayCount];
                     string log = "";
-                    if(normal == rowData.unfoldFlag)
+                    if(rowData.unfoldFlag == true)
                     {
                         log = "＋";
                     }
@@ -588,16 +576,15 @@ namespace BriviLin
             long totalAmountValue = long.Parse(betDataWin5.totalAmount);
             this.totalAmount.Text = string.Format("{0:#,0}", totalAmountValue) + "円";
 
-            information = betResultInformation;
             //受付番号の表示
-            this.receiptNumber.Text = "受付番号：" + information.displayAcceptNumber;
+            this.receiptNumber.Text = "受付番号：" + betResultInformation.displayAcceptNumber;
             //受付時間
-            this.receiptTime.Text = "受付時刻：" + information.displayAcceptTime.Substring(0, 2) + ":" + information.displayAcceptTime.Substring(2, 2);
+            this.receiptTime.Text = "受付時刻：" + betResultInformation.displayAcceptTime.Substring(0, 2) + ":" + betResultInformation.displayAcceptTime.Substring(2, 2);
             //受付組数
-            var acceptBetNumberLong = long.Parse(information.displayAcceptCombinationNumber);
+            var acceptBetNumberLong = long.Parse(betResultInformation.displayAcceptCombinationNumber);
             this.acceptBetNumber.Text = "受付ベット数：" + string.Format("{0:#,0}", acceptBetNumberLong);
             //残高情報から購入限度額、購入限度件数を取得。
-            var balanceInformation = information.displayBalanceInformation;
+            var balanceInformation = betResultInformation.displayBalanceInformation;
             long tempPurchaseLimit = long.Parse(balanceInformation.Substring(5, 10));
             purchaseLimit.Text = string.Format("{0:#,0}", tempPurchaseLimit * Const.PURCHASE_UNIT) + "円";
 

@@ -1,6 +1,4 @@
 using System;
-using System.Runtime.CompilerServices;
-using System.Runtime.InteropServices;
 
 namespace BriviLin
 {
@@ -337,24 +335,22 @@ namespace BriviLin
             }
         }
 
-        [return: MarshalAs(UnmanagedType.U1)]
         public bool GetSouNagashi()
         {
             return m_bSouNagashi;
         }
 
-        public void SetSouNagashi([MarshalAs(UnmanagedType.U1)] bool RHS)
+        public void SetSouNagashi(bool RHS)
         {
             m_bSouNagashi = RHS;
         }
 
-        [return: MarshalAs(UnmanagedType.U1)]
         public bool GetMulti()
         {
             return m_bMulti;
         }
 
-        public void SetMulti([MarshalAs(UnmanagedType.U1)] bool RHS)
+        public void SetMulti(bool RHS)
         {
             m_bMulti = RHS;
         }
@@ -402,7 +398,7 @@ namespace BriviLin
                 var k = 18u;
                 do
                 {
-                    if ((m_bytKaimeFlags[(int)(i >> 3)] & (int)Math.Pow(2, (double)(7u - (i & 7u)))) != 0)
+                    if ((m_bytKaimeFlags[(int)(i >> 3)] & (int)Math.Pow(2, 7u - (i & 7u))) != 0)
                         strKaimeBitString = strKaimeBitString + "1";
                     else
                         strKaimeBitString = strKaimeBitString + "0";
@@ -462,14 +458,13 @@ namespace BriviLin
 
         // Index is the column (1 to 3), Num the horse or frame number (1 to 18): bit
         // (Index - 1) * 18 + (Num - 1) of m_bytKaimeFlags, highest bit of each byte first.
-        [return: MarshalAs(UnmanagedType.U1)]
         public bool GetKaime(int Index, int Num)
         {
             uint i = (uint)((Index - 1) * 18 + (Num - 1));
             return (m_bytKaimeFlags[(int)(i >> 3)] & (1 << (int)(7u - (i & 7u)))) != 0;
         }
 
-        public void SetKaime(int Index, int Num, [MarshalAs(UnmanagedType.U1)] bool RHS)
+        public void SetKaime(int Index, int Num, bool RHS)
         {
             uint i = (uint)((Index - 1) * 18 + (Num - 1));
             if (RHS)

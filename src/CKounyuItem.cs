@@ -67,9 +67,7 @@ namespace BriviLin
         
         public int GetnumBet()
         {
-            int result;
-            result = this.m_SubItems.Length;
-            return result;
+            return this.m_SubItems.Length;
         }
         
         public void SetnumBet(int RHS)
@@ -79,9 +77,7 @@ namespace BriviLin
         
         public string GetYMD()
         {
-            string result;
-            result = this.m_sYMD;
-            return result;
+            return this.m_sYMD;
         }
         
         public void SetYMD(string RHS)
@@ -98,9 +94,7 @@ namespace BriviLin
         
         public string GetRaceKeyString()
         {
-            string result;
-            result = this.m_Baken.GetRaceKeyString();
-            return result;
+            return this.m_Baken.GetRaceKeyString();
         }
         
         public void SetRaceKeyString(string RHS)
@@ -110,9 +104,7 @@ namespace BriviLin
         
         public string GetJyoCD()
         {
-            string result;
-            result = this.m_Baken.GetJyoCD();
-            return result;
+            return this.m_Baken.GetJyoCD();
         }
         
         public void SetJyoCD(string RHS)
@@ -122,9 +114,7 @@ namespace BriviLin
         
         public string GetYear()
         {
-            string result;
-            result = this.m_Baken.GetYear();
-            return result;
+            return this.m_Baken.GetYear();
         }
         
         public void SetYear(string RHS)
@@ -134,9 +124,7 @@ namespace BriviLin
         
         public string GetKaiji()
         {
-            string result;
-            result = this.m_Baken.GetKaiji();
-            return result;
+            return this.m_Baken.GetKaiji();
         }
         
         public void SetKaiji(string RHS)
@@ -146,9 +134,7 @@ namespace BriviLin
         
         public string GetNichiji()
         {
-            string result;
-            result = this.m_Baken.GetNichiji();
-            return result;
+            return this.m_Baken.GetNichiji();
         }
         
         public void SetNichiji(string RHS)
@@ -158,9 +144,7 @@ namespace BriviLin
         
         public string GetR()
         {
-            string result;
-            result = this.m_Baken.GetR();
-            return result;
+            return this.m_Baken.GetR();
         }
         
         public void SetR(string RHS)
@@ -170,9 +154,7 @@ namespace BriviLin
         
         public bool GetSouNagashi()
         {
-            bool result;
-            result = this.m_Baken.GetSouNagashi();
-            return result;
+            return this.m_Baken.GetSouNagashi();
         }
         
         public void SetSouNagashi(bool RHS)
@@ -182,9 +164,7 @@ namespace BriviLin
         
         public bool GetMulti()
         {
-            bool result;
-            result = this.m_Baken.GetMulti();
-            return result;
+            return this.m_Baken.GetMulti();
         }
         
         public void SetMulti(bool RHS)
@@ -194,9 +174,7 @@ namespace BriviLin
         
         public int GetHoushiki()
         {
-            int result;
-            result = this.m_Baken.GetHoushiki();
-            return result;
+            return this.m_Baken.GetHoushiki();
         }
         
         public void SetHoushiki(int RHS)
@@ -206,9 +184,7 @@ namespace BriviLin
         
         public int GetShikibetsu()
         {
-            int result;
-            result = this.m_Baken.GetShikibetsu();
-            return result;
+            return this.m_Baken.GetShikibetsu();
         }
         
         public void SetShikibetsu(int RHS)
@@ -224,8 +200,7 @@ namespace BriviLin
             {
                 for (int num = 1; num <= 18; num++)
                 {
-                    bool RHS = kaime.Substring(offset + num - 1, 1) == "1";
-                    this.m_Baken.SetKaime(index, num, RHS);
+                    this.m_Baken.SetKaime(index, num, kaime.Substring(offset + num - 1, 1) == "1");
                 }
                 index++;
                 offset += 18;
@@ -240,9 +215,7 @@ namespace BriviLin
         
         public bool GetKaime(int Index, int Num)
         {
-            bool result;
-            result = this.m_Baken.GetKaime(Index, Num);
-            return result;
+            return this.m_Baken.GetKaime(Index, Num);
         }
         
         public int Getkaime1()
@@ -319,9 +292,7 @@ namespace BriviLin
         
         public int GetKounyuKingaku()
         {
-            int result;
-            result = this.m_Baken.GetNumUnit();
-            return result;
+            return this.m_Baken.GetNumUnit();
         }
         
         public void SetKounyuKingaku(int RHS)
@@ -331,9 +302,7 @@ namespace BriviLin
         
         public string GetKaimeBitString()
         {
-            string result;
-            result = this.m_Baken.GetKaimeBitString();
-            return result;
+            return this.m_Baken.GetKaimeBitString();
         }
         
         public string GetKaimeColStr()
@@ -353,9 +322,7 @@ namespace BriviLin
         
         public string GetKaimeStr()
         {
-            string result;
-            result = this.GetTsujoKaimeStr();
-            return result;
+            return this.GetTsujoKaimeStr();
         }
         
         public void MakeKaimeString()
@@ -531,36 +498,26 @@ namespace BriviLin
         
         private string GetShikibetsuName(int Shikibetsu)
         {
-            string result;
             switch (Shikibetsu)
             {
                 case 1:
-                    result = "単勝";
-                    return result;
+                    return "単勝";
                 case 2:
-                    result = "複勝";
-                    return result;
+                    return "複勝";
                 case 3:
-                    result = "枠連";
-                    return result;
+                    return "枠連";
                 case 4:
-                    result = "馬連";
-                    return result;
+                    return "馬連";
                 case 5:
-                    result = "ﾜｲﾄﾞ";
-                    return result;
+                    return "ﾜｲﾄﾞ";
                 case 6:
-                    result = "馬単";
-                    return result;
+                    return "馬単";
                 case 7:
-                    result = "3連複";
-                    return result;
+                    return "3連複";
                 case 8:
-                    result = "3連単";
-                    return result;
+                    return "3連単";
             }
-            result = "未対応" + Convert.ToString(Shikibetsu);
-            return result;
+            return "未対応" + Convert.ToString(Shikibetsu);
         }
         
         private string GetHoushikiName(int Houshiki, int Shikibetsu)

@@ -108,8 +108,7 @@ namespace BriviLin
                 responseString = res.Content.ReadAsStringAsync().Result;
 
                 // A page without the marker is reported with code 301 and no date is stored.
-                Boolean forIf1 = responseString.Contains(Const.SEARCH_OPERATION_DATE);
-                if (!forIf1)
+                if (!responseString.Contains(Const.SEARCH_OPERATION_DATE))
                 {
                     errorInformation.errorMessage = Const.BETTING_RECEPTION_TIMEOVER_MSG;
                     errorInformation.resultCode = Const.BETTING_RECEPTION_TIMEOVER;

@@ -47,11 +47,9 @@ namespace BriviLin
 
         private void disposeComponents()
         {
-            Container container = this.components;
-
-            if (container != null)
+            if (this.components != null)
             {
-                container.Dispose();
+                this.components.Dispose();
             }
         }
 
@@ -63,83 +61,62 @@ namespace BriviLin
             this.labelPurchaseLimit = new System.Windows.Forms.Label();
             this.numberPurchases = new System.Windows.Forms.Label();
             this.purchaseLimit = new System.Windows.Forms.Label();
-            Panel num = new Panel();
-            panel1 = num;
+            this.panel1 = new Panel();
             panel1.SuspendLayout();
             this.SuspendLayout();
             this.button1.DialogResult = System.Windows.Forms.DialogResult.OK;
-            Point point = new Point(317, 327);
-            this.button1.Location = point;
+            this.button1.Location = new Point(317, 327);
             this.button1.Name = "button1";
-            Size size = new Size(132, 30);
-            this.button1.Size = size;
+            this.button1.Size = new Size(132, 30);
             this.button1.TabIndex = 0;
             this.button1.Text = "OK";
             this.button1.UseVisualStyleBackColor = true;
             this.inquiryDate.AutoSize = true;
             this.inquiryDate.Font = new System.Drawing.Font("MS UI Gothic", 16F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Pixel, 128);
-            Point location = new Point(12, 18);
-            this.inquiryDate.Location = location;
+            this.inquiryDate.Location = new Point(12, 18);
             this.inquiryDate.Name = "inquiryDate";
-            Size size1 = new Size(213, 16);
-            this.inquiryDate.Size = size1;
+            this.inquiryDate.Size = new Size(213, 16);
             this.inquiryDate.TabIndex = 1;
             this.inquiryDate.Text = "2019年9月29日(18:57:26) 現在";
             this.labelNumberPurchases.AutoSize = true;
             this.labelNumberPurchases.Font = new System.Drawing.Font("MS UI Gothic", 13F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Pixel, 128);
-            Point location1 = new Point(15, 40);
-            this.labelNumberPurchases.Location = location1;
+            this.labelNumberPurchases.Location = new Point(15, 40);
             this.labelNumberPurchases.Name = "labelNumberPurchases";
-            Size size2 = new Size(85, 13);
-            this.labelNumberPurchases.Size = size2;
+            this.labelNumberPurchases.Size = new Size(85, 13);
             this.labelNumberPurchases.TabIndex = 13;
             this.labelNumberPurchases.Text = "購入可能件数";
             this.labelPurchaseLimit.AutoSize = true;
             this.labelPurchaseLimit.Font = new System.Drawing.Font("MS UI Gothic", 13F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Pixel, 128);
-            Point location2 = new Point(15, 17);
-            this.labelPurchaseLimit.Location = location2;
+            this.labelPurchaseLimit.Location = new Point(15, 17);
             this.labelPurchaseLimit.Name = "labelPurchaseLimit";
-            Size size3 = new Size(72, 13);
-            this.labelPurchaseLimit.Size = size3;
+            this.labelPurchaseLimit.Size = new Size(72, 13);
             this.labelPurchaseLimit.TabIndex = 12;
             this.labelPurchaseLimit.Text = "購入限度額";
             this.numberPurchases.Font = new System.Drawing.Font("MS UI Gothic", 13F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Pixel, 128);
-            Point location3 = new Point(133, 40);
-            this.numberPurchases.Location = location3;
+            this.numberPurchases.Location = new Point(133, 40);
             this.numberPurchases.Name = "numberPurchases";
-            Size size4 = new Size(101, 13);
-            this.numberPurchases.Size = size4;
+            this.numberPurchases.Size = new Size(101, 13);
             this.numberPurchases.TabIndex = 11;
             this.numberPurchases.Text = "2,698件";
             this.numberPurchases.TextAlign = System.Drawing.ContentAlignment.TopRight;
             this.purchaseLimit.Font = new System.Drawing.Font("MS UI Gothic", 13F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Pixel, 128);
-            Point point1 = new Point(114, 17);
-            this.purchaseLimit.Location = point1;
+            this.purchaseLimit.Location = new Point(114, 17);
             this.purchaseLimit.Name = "purchaseLimit";
-            Size size5 = new Size(120, 13);
-            this.purchaseLimit.Size = size5;
+            this.purchaseLimit.Size = new Size(120, 13);
             this.purchaseLimit.TabIndex = 10;
             this.purchaseLimit.Text = "99,500円";
             this.purchaseLimit.TextAlign = System.Drawing.ContentAlignment.TopRight;
-            Color white = Color.White;
-            this.panel1.BackColor = white;
-            Control.ControlCollection controls = this.panel1.Controls;
-            Control[] controlArray = new Control[] { this.labelNumberPurchases, this.labelPurchaseLimit, this.numberPurchases, this.purchaseLimit };
-            controls.AddRange(controlArray);
-            Point point2 = new Point(32, 52);
-            this.panel1.Location = point2;
+            this.panel1.BackColor = Color.White;
+            this.panel1.Controls.AddRange(new Control[] { this.labelNumberPurchases, this.labelPurchaseLimit, this.numberPurchases, this.purchaseLimit });
+            this.panel1.Location = new Point(32, 52);
             this.panel1.Name = "panel1";
-            Size size6 = new Size(695, 258);
-            this.panel1.Size = size6;
+            this.panel1.Size = new Size(695, 258);
             this.panel1.TabIndex = 22;
             this.AcceptButton = this.button1;
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
-            Size size7 = new Size(760, 364);
-            this.ClientSize = size7;
+            this.ClientSize = new Size(760, 364);
             this.ControlBox = false;
-            Control.ControlCollection controls1 = this.Controls;
-            Control[] controlArray1 = new Control[] { this.panel1, this.inquiryDate, this.button1 };
-            controls1.AddRange(controlArray1);
+            this.Controls.AddRange(new Control[] { this.panel1, this.inquiryDate, this.button1 });
             this.Font = new System.Drawing.Font("MS UI Gothic", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Pixel, 128);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedSingle;
             this.MaximizeBox = false;

@@ -56,12 +56,12 @@ namespace msclr.interop
 
         private void Release()
         {
-            Module1.xs((void*)_ptr);
+            Module1.xs(_ptr);
         }
 
         private void FreeMemory()
         {
-            Module1.xs((void*)_ptr);
+            Module1.xs(_ptr);
         }
 
         protected virtual void Dispose(bool disposing)
@@ -69,7 +69,7 @@ namespace msclr.interop
             if (disposing)
             {
                 // Dispose of allocated memory here.
-                Module1.xs((void*)_ptr);
+                Module1.xs(_ptr);
             }
             else
             {
@@ -103,8 +103,7 @@ namespace msclr.interop
         public UnicodeStringContextNode(char** _to_object, string _from_object)
         {
             // Step 1. Allocate the unmanaged string.
-            IntPtr ip = Marshal.StringToHGlobalUni(_from_object);
-            _ip = ip;
+            _ip = Marshal.StringToHGlobalUni(_from_object);
 
             // Step 2. Assign the data pointer to
             // the unmanaged string pointer.
