@@ -58,11 +58,11 @@ namespace BriviLin
                 return resultCode;
             }
 
-            string nowDay2;
+            string nowDate;
             DateTime dt = DateTime.Now;
-            nowDay2 = dt.ToString("yyyyMMdd", System.Globalization.DateTimeFormatInfo.InvariantInfo);
+            nowDate = dt.ToString("yyyyMMdd", System.Globalization.DateTimeFormatInfo.InvariantInfo);
             string nowDay = dt.ToString("yyyyMMdd HH:mm:ss", System.Globalization.DateTimeFormatInfo.InvariantInfo);
-            string nowDay3 = dt.ToString("yyyyMMddHHmmss", System.Globalization.DateTimeFormatInfo.InvariantInfo);
+            string nowDateTime = dt.ToString("yyyyMMddHHmmss", System.Globalization.DateTimeFormatInfo.InvariantInfo);
 
             // Log
 
@@ -71,20 +71,20 @@ namespace BriviLin
             FileStream fs1 = null;
             try
             {
-                fs1 = new System.IO.FileStream("tohyo_log\\touhyo_" + nowDay2 + ".log", System.IO.FileMode.Append);
+                fs1 = new System.IO.FileStream("tohyo_log\\touhyo_" + nowDate + ".log", System.IO.FileMode.Append);
             }
             catch (System.Exception e)
             {
-                fs1 = new System.IO.FileStream("tohyo_log\\touhyo_" + nowDay3 + ".log", System.IO.FileMode.Append);
+                fs1 = new System.IO.FileStream("tohyo_log\\touhyo_" + nowDateTime + ".log", System.IO.FileMode.Append);
             }
             FileStream fs2 = null;
             try
             {
-                fs2 = new System.IO.FileStream("tohyo_log\\touhyoc_" + nowDay2 + ".log", System.IO.FileMode.Append);
+                fs2 = new System.IO.FileStream("tohyo_log\\touhyoc_" + nowDate + ".log", System.IO.FileMode.Append);
             }
             catch (System.Exception e)
             {
-                fs2 = new System.IO.FileStream("tohyo_log\\touhyoc_" + nowDay3 + ".log", System.IO.FileMode.Append);
+                fs2 = new System.IO.FileStream("tohyo_log\\touhyoc_" + nowDateTime + ".log", System.IO.FileMode.Append);
             }
             Encoding enc = Encoding.GetEncoding("SHIFT_JIS");
             StreamWriter sw1 = null;
@@ -231,11 +231,11 @@ namespace BriviLin
             }
 
 
-            string nowDay2;
+            string nowDate;
             DateTime dt = DateTime.Now;
-            nowDay2 = dt.ToString("yyyyMMdd", System.Globalization.DateTimeFormatInfo.InvariantInfo);
+            nowDate = dt.ToString("yyyyMMdd", System.Globalization.DateTimeFormatInfo.InvariantInfo);
             string nowDay = dt.ToString("yyyyMMdd HH:mm:ss", System.Globalization.DateTimeFormatInfo.InvariantInfo);
-            string nowDay3 = dt.ToString("yyyyMMddHHmmss", System.Globalization.DateTimeFormatInfo.InvariantInfo);
+            string nowDateTime = dt.ToString("yyyyMMddHHmmss", System.Globalization.DateTimeFormatInfo.InvariantInfo);
 
             // Log
 
@@ -244,20 +244,20 @@ namespace BriviLin
             FileStream fs1 = null;
             try
             {
-                fs1 = new System.IO.FileStream("tohyo_log\\touhyo_" + nowDay2 + ".log", System.IO.FileMode.Append);
+                fs1 = new System.IO.FileStream("tohyo_log\\touhyo_" + nowDate + ".log", System.IO.FileMode.Append);
             }
             catch (System.Exception e)
             {
-                fs1 = new System.IO.FileStream("tohyo_log\\touhyo_" + nowDay3 + ".log", System.IO.FileMode.Append);
+                fs1 = new System.IO.FileStream("tohyo_log\\touhyo_" + nowDateTime + ".log", System.IO.FileMode.Append);
             }
             FileStream fs2 = null;
             try
             {
-                fs2 = new System.IO.FileStream("tohyo_log\\touhyoc_" + nowDay2 + ".log", System.IO.FileMode.Append);
+                fs2 = new System.IO.FileStream("tohyo_log\\touhyoc_" + nowDate + ".log", System.IO.FileMode.Append);
             }
             catch (System.Exception e)
             {
-                fs2 = new System.IO.FileStream("tohyo_log\\touhyoc_" + nowDay3 + ".log", System.IO.FileMode.Append);
+                fs2 = new System.IO.FileStream("tohyo_log\\touhyoc_" + nowDateTime + ".log", System.IO.FileMode.Append);
             }
             Encoding enc = Encoding.GetEncoding("SHIFT_JIS");
             StreamWriter sw1 = null;
@@ -382,17 +382,17 @@ namespace BriviLin
         public int displayBetFinishScreenNormal()
         {
             int i = 0;
-            bool flag = false;
+            bool errorFlag = false;
             if (i < this.betResultInformation.betResponseInformation.Count)
             {
                 do
                 {
                     if (this.betResultInformation.betResponseInformation[i].betResultFlag == false)
                     {
-                        if (flag == false)
+                        if (errorFlag == false)
                         {
                             this.errorInformation.errorMessage +=  this.betResultInformation.betResponseInformation[i].errorMessage;
-                            flag = true;
+                            errorFlag = true;
                         }
                         else
                         {
@@ -407,7 +407,7 @@ namespace BriviLin
             BetFinishScreenNormal betFinishScreenNormal = new BetFinishScreenNormal(this.betDataNormal, this.betResultInformation);
             betFinishScreenNormal.initialDisplay();
             ErrorScreen errorScreen = null;
-            if (flag == true)
+            if (errorFlag == true)
             {
                 errorScreen = new ErrorScreen(this.errorInformation);
                 errorScreen.initialDisplay(true);
@@ -429,17 +429,17 @@ namespace BriviLin
         public int displayBetFinishScreenWin5()
         {
             int i = 0;
-            bool flag = false;
+            bool errorFlag = false;
             if (i < this.betResultInformation.betResponseInformation.Count)
             {
                 do
                 {
                     if (this.betResultInformation.betResponseInformation[i].betResultFlag == false)
                     {
-                        if (flag == false)
+                        if (errorFlag == false)
                         {
                             this.errorInformation.errorMessage += this.betResultInformation.betResponseInformation[i].errorMessage;
-                            flag = true;
+                            errorFlag = true;
                         }
                         else
                         {
@@ -454,7 +454,7 @@ namespace BriviLin
             BetFinishScreenWin5 betFinishScreenWin5 = new BetFinishScreenWin5(this.betDataWin5, this.betResultInformation);
             betFinishScreenWin5.initialDisplay();
             ErrorScreen errorScreen = null;
-            if (flag == true)
+            if (errorFlag == true)
             {
                 errorScreen = new ErrorScreen(this.errorInformation);
                 errorScreen.initialDisplay(true);

@@ -399,14 +399,14 @@ namespace BriviLin
             for (int index = 0; index < this.betDataNormal.displayBetDataNormal.Count; ++index)
             {
                 DisplayBetDataNormal displayBetDataNormal = this.betDataNormal.displayBetDataNormal[index];
-                string empty;
+                string unfoldFlag;
 
                 if (displayBetDataNormal.unfoldFlag == true)
-                    empty = "＋";
+                    unfoldFlag = "＋";
                 else
-                    empty = "";
-                string[] strArray = new string[7] {
-                  empty,
+                    unfoldFlag = "";
+                string[] row = new string[7] {
+                  unfoldFlag,
                   displayBetDataNormal.betNumber,
                   displayBetDataNormal.date,
                   displayBetDataNormal.placeName,
@@ -414,24 +414,24 @@ namespace BriviLin
                   displayBetDataNormal.initialDisplayInformationNormal.betContent,
                   displayBetDataNormal.initialDisplayInformationNormal.amount
                 };
-                this.dataTable.Rows.Add(strArray);
+                this.dataTable.Rows.Add(row);
             }
 
-            long val = long.Parse(betDataNormal.totalAmount);
-            totalAmount.Text = string.Format("{0:#,0}", val) + "円";
+            long netTotalAmount = long.Parse(betDataNormal.totalAmount);
+            totalAmount.Text = string.Format("{0:#,0}", netTotalAmount) + "円";
 
             this.receiptNumber.Text = "受付番号：" + this.betResultInformation.displayAcceptNumber;
             this.receiptTime.Text = "受付時刻：" + this.betResultInformation.displayAcceptTime.Substring(0, 2) + ":" + this.betResultInformation.displayAcceptTime.Substring(2, 2);
 
-            long num1 = long.Parse(this.betResultInformation.displayAcceptCombinationNumber);
-            this.acceptBetNumber.Text = "受付ベット数：" + string.Format("{0:#,0}", num1);
+            long acceptBetCount = long.Parse(this.betResultInformation.displayAcceptCombinationNumber);
+            this.acceptBetNumber.Text = "受付ベット数：" + string.Format("{0:#,0}", acceptBetCount);
 
             string acceptBalanceInformation = this.betResultInformation.displayBalanceInformation;
-            long val1 = long.Parse(acceptBalanceInformation.Substring(5, 10)) * Const.PURCHASE_UNIT;
-            this.purchaseLimit.Text = string.Format("{0:#,0}", val1) + "円";
+            long purchaseLimitData = long.Parse(acceptBalanceInformation.Substring(5, 10)) * Const.PURCHASE_UNIT;
+            this.purchaseLimit.Text = string.Format("{0:#,0}", purchaseLimitData) + "円";
 
-            long val2 = long.Parse(acceptBalanceInformation.Substring(0, 5));
-            numberPurchases.Text = string.Format("{0:#,0}", val2) + "件";
+            long numberPurchasesData = long.Parse(acceptBalanceInformation.Substring(0, 5));
+            numberPurchases.Text = string.Format("{0:#,0}", numberPurchasesData) + "件";
             this.Show();
             Application.DoEvents();
         }
@@ -442,65 +442,65 @@ namespace BriviLin
             {
                 if (this.betList.Rows[e.RowIndex].Cells[e.ColumnIndex].Value.Equals("＋"))
                 {
-                    int index3 = this.betList.FirstDisplayedScrollingRowIndex;
-                    object obj = this.betList.Rows[e.RowIndex].Cells[1].Value;
-                    DataTable table = this.dataTable.Copy();
+                    int dispStartRow = this.betList.FirstDisplayedScrollingRowIndex;
+                    object data = this.betList.Rows[e.RowIndex].Cells[1].Value;
+                    DataTable displayDataTable = this.dataTable.Copy();
                     this.dataTable.Clear();
-                    for (int index1 = 0; index1 < table.Rows.Count; ++index1)
+                    for (int i = 0; i < displayDataTable.Rows.Count; ++i)
                     {
-                        if (table.Rows[index1].ItemArray[1].Equals(obj))
+                        if (displayDataTable.Rows[i].ItemArray[1].Equals(data))
                         {
-                            DisplayBetDataNormal displayBetDataNormal = this.betDataNormal.displayBetDataNormal[int.Parse(obj.ToString()) - 1];
-                            for (int index2 = 0; index2 < displayBetDataNormal.unfoldDisplayInformationNormal.Count; ++index2)
+                            DisplayBetDataNormal displayBetDataNormal = this.betDataNormal.displayBetDataNormal[int.Parse(data.ToString()) - 1];
+                            for (int j = 0; j < displayBetDataNormal.unfoldDisplayInformationNormal.Count; ++j)
                             {
-                                string empty = index2 == 0 ? "－" : "｜";
-                                string[] strArray = new string[7] {
-                                    empty,
+                                string unfoldFlag = j == 0 ? "－" : "｜";
+                                string[] row = new string[7] {
+                                    unfoldFlag,
                                     displayBetDataNormal.betNumber,
                                     displayBetDataNormal.date,
                                     displayBetDataNormal.placeName,
                                     displayBetDataNormal.raceNumber,
-                                    displayBetDataNormal.unfoldDisplayInformationNormal[index2].betContent,
-                                    displayBetDataNormal.unfoldDisplayInformationNormal[index2].amount
+                                    displayBetDataNormal.unfoldDisplayInformationNormal[j].betContent,
+                                    displayBetDataNormal.unfoldDisplayInformationNormal[j].amount
                                 };
-                                this.dataTable.Rows.Add(strArray);
+                                this.dataTable.Rows.Add(row);
                             }
                         }
                         else
-                            this.dataTable.ImportRow(table.Rows[index1]);
+                            this.dataTable.ImportRow(displayDataTable.Rows[i]);
                     }
-                    this.betList.FirstDisplayedScrollingRowIndex = index3;
+                    this.betList.FirstDisplayedScrollingRowIndex = dispStartRow;
                 }
                 else if (this.betList.Rows[e.RowIndex].Cells[e.ColumnIndex].Value.Equals("－"))
                 {
-                    int index3 = this.betList.FirstDisplayedScrollingRowIndex;
-                    object obj = this.betList.Rows[e.RowIndex].Cells[1].Value;
-                    DataTable table = this.dataTable.Copy();
+                    int dispStartRow = this.betList.FirstDisplayedScrollingRowIndex;
+                    object data = this.betList.Rows[e.RowIndex].Cells[1].Value;
+                    DataTable displayDataTable = this.dataTable.Copy();
                     this.dataTable.Clear();
-                    for (int index1 = 0; index1 < table.Rows.Count; ++index1)
+                    for (int i = 0; i < displayDataTable.Rows.Count; ++i)
                     {
-                        if (table.Rows[index1].ItemArray[1].Equals(obj))
+                        if (displayDataTable.Rows[i].ItemArray[1].Equals(data))
                         {
-                            string empty = "＋";
-                            int index2 = int.Parse(obj.ToString()) - 1;
-                            DisplayBetDataNormal displayBetDataNormal = this.betDataNormal.displayBetDataNormal[index2];
-                            string[] strArray = new string[7] { empty, displayBetDataNormal.betNumber, displayBetDataNormal.date, displayBetDataNormal.placeName, displayBetDataNormal.raceNumber, displayBetDataNormal.initialDisplayInformationNormal.betContent, displayBetDataNormal.initialDisplayInformationNormal.amount };
-                            this.dataTable.Rows.Add(strArray);
-                            if (index1 + 1 < table.Rows.Count && table.Rows[index1 + 1].ItemArray[1].Equals(obj))
+                            string unfoldFlag = "＋";
+                            int displayDataRowIndex = int.Parse(data.ToString()) - 1;
+                            DisplayBetDataNormal displayBetDataNormal = this.betDataNormal.displayBetDataNormal[displayDataRowIndex];
+                            string[] row = new string[7] { unfoldFlag, displayBetDataNormal.betNumber, displayBetDataNormal.date, displayBetDataNormal.placeName, displayBetDataNormal.raceNumber, displayBetDataNormal.initialDisplayInformationNormal.betContent, displayBetDataNormal.initialDisplayInformationNormal.amount };
+                            this.dataTable.Rows.Add(row);
+                            if (i + 1 < displayDataTable.Rows.Count && displayDataTable.Rows[i + 1].ItemArray[1].Equals(data))
                             {
-                                int nextIndex = index1 + 1;
+                                int nextIndex = i + 1;
                                 do
                                 {
-                                    ++index1;
+                                    ++i;
                                     ++nextIndex;
                                 }
-                                while (nextIndex < table.Rows.Count && table.Rows[nextIndex].ItemArray[1].Equals(obj));
+                                while (nextIndex < displayDataTable.Rows.Count && displayDataTable.Rows[nextIndex].ItemArray[1].Equals(data));
                             }
                         }
                         else
-                            this.dataTable.ImportRow(table.Rows[index1]);
+                            this.dataTable.ImportRow(displayDataTable.Rows[i]);
                     }
-                    this.betList.FirstDisplayedScrollingRowIndex = index3;
+                    this.betList.FirstDisplayedScrollingRowIndex = dispStartRow;
                 }
             }
 

@@ -550,13 +550,13 @@ namespace BriviLin
                 do
                 {
                     rowData = betDataWin5.displayBetDataWin5[displayCount];
-                    string log = "";
+                    string unfoldFlag = "";
                     if(rowData.unfoldFlag == true)
                     {
-                        log = "＋";
+                        unfoldFlag = "＋";
                     }
 
-                    object[] row = { log,
+                    object[] row = { unfoldFlag,
                                            rowData.betNumber,
                                            rowData.date,
                                            rowData.initialDisplayInformationWin5.firstRace,

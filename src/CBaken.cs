@@ -43,13 +43,13 @@ namespace BriviLin
 
         public string GetJyoCD()
         {
-            int m_sRaceKeyStringLength, idx;
+            int keyLength, idx;
             string JyoCD = "";
 
             idx = 0;
-            m_sRaceKeyStringLength = m_sRaceKeyString.Length;
+            keyLength = m_sRaceKeyString.Length;
 
-            if (idx < m_sRaceKeyStringLength)
+            if (idx < keyLength)
             {
                 while (true)
                 {
@@ -61,7 +61,7 @@ namespace BriviLin
                             break;
                     }
                     idx = idx + 1;
-                    if (idx >= m_sRaceKeyStringLength)
+                    if (idx >= keyLength)
                         break;
                 }
             }
@@ -71,13 +71,13 @@ namespace BriviLin
 
         public void SetJyoCD(string RHS)
         {
-            int m_sRaceKeyStringLength, idx;
+            int keyLength, idx;
             string strJyoCD = "";
 
             idx = 0;
-            m_sRaceKeyStringLength = m_sRaceKeyString.Length;
+            keyLength = m_sRaceKeyString.Length;
 
-            if (idx < m_sRaceKeyStringLength)
+            if (idx < keyLength)
             {
                 while (true)
                 {
@@ -92,7 +92,7 @@ namespace BriviLin
                             break;
                     }
                     idx = idx + 1;
-                    if (idx >= m_sRaceKeyStringLength)
+                    if (idx >= keyLength)
                         break;
                 }
                 m_sRaceKeyString = strJyoCD;
@@ -101,13 +101,13 @@ namespace BriviLin
 
         public string GetYear()
         {
-            int m_sRaceKeyStringLength, idx;
+            int keyLength, idx;
             string Year = "";
 
             idx = 0;
-            m_sRaceKeyStringLength = m_sRaceKeyString.Length;
+            keyLength = m_sRaceKeyString.Length;
 
-            if (idx < m_sRaceKeyStringLength)
+            if (idx < keyLength)
             {
                 while (true)
                 {
@@ -121,7 +121,7 @@ namespace BriviLin
                             break;
                     }
                     idx = idx + 1;
-                    if (idx >= m_sRaceKeyStringLength)
+                    if (idx >= keyLength)
                         break;
                 }
             }
@@ -131,13 +131,13 @@ namespace BriviLin
 
         public void SetYear(string RHS)
         {
-            int m_sRaceKeyStringLength, idx;
+            int keyLength, idx;
             string strYear = "";
 
             idx = 0;
-            m_sRaceKeyStringLength = m_sRaceKeyString.Length;
+            keyLength = m_sRaceKeyString.Length;
 
-            if (idx < m_sRaceKeyStringLength)
+            if (idx < keyLength)
             {
                 while (true)
                 {
@@ -154,7 +154,7 @@ namespace BriviLin
                             break;
                     }
                     idx = idx + 1;
-                    if (idx >= m_sRaceKeyStringLength)
+                    if (idx >= keyLength)
                         break;
                 }
                 m_sRaceKeyString = strYear;
@@ -163,13 +163,13 @@ namespace BriviLin
 
         public string GetKaiji()
         {
-            int m_sRaceKeyStringLength, idx;
+            int keyLength, idx;
             string Kaiji = "";
 
             idx = 0;
-            m_sRaceKeyStringLength = m_sRaceKeyString.Length;
+            keyLength = m_sRaceKeyString.Length;
 
-            if (idx < m_sRaceKeyStringLength)
+            if (idx < keyLength)
             {
                 while (true)
                 {
@@ -181,7 +181,7 @@ namespace BriviLin
                             break;
                     }
                     idx = idx + 1;
-                    if (idx >= m_sRaceKeyStringLength)
+                    if (idx >= keyLength)
                         break;
                 }
             }
@@ -191,13 +191,13 @@ namespace BriviLin
 
         public void SetKaiji(string RHS)
         {
-            int m_sRaceKeyStringLength, idx;
+            int keyLength, idx;
             string strKaiji = "";
 
             idx = 0;
-            m_sRaceKeyStringLength = m_sRaceKeyString.Length;
+            keyLength = m_sRaceKeyString.Length;
 
-            if (idx < m_sRaceKeyStringLength)
+            if (idx < keyLength)
             {
                 while (true)
                 {
@@ -212,7 +212,7 @@ namespace BriviLin
                             break;
                     }
                     idx = idx + 1;
-                    if (idx >= m_sRaceKeyStringLength)
+                    if (idx >= keyLength)
                         break;
                 }
                 m_sRaceKeyString = strKaiji;
@@ -221,13 +221,13 @@ namespace BriviLin
 
         public string GetNichiji()
         {
-            int m_sRaceKeyStringLength, idx;
+            int keyLength, idx;
             string Nichiji = "";
 
             idx = 0;
-            m_sRaceKeyStringLength = m_sRaceKeyString.Length;
+            keyLength = m_sRaceKeyString.Length;
 
-            if (idx < m_sRaceKeyStringLength)
+            if (idx < keyLength)
             {
                 while (true)
                 {
@@ -239,7 +239,7 @@ namespace BriviLin
                             break;
                     }
                     idx = idx + 1;
-                    if (idx >= m_sRaceKeyStringLength)
+                    if (idx >= keyLength)
                         break;
                 }
             }
@@ -249,13 +249,13 @@ namespace BriviLin
 
         public void SetNichiji(string RHS)
         {
-            int m_sRaceKeyStringLength, idx;
+            int keyLength, idx;
             string strNichiji = "";
 
             idx = 0;
-            m_sRaceKeyStringLength = m_sRaceKeyString.Length;
+            keyLength = m_sRaceKeyString.Length;
 
-            if (idx < m_sRaceKeyStringLength)
+            if (idx < keyLength)
             {
                 while (true)
                 {
@@ -270,7 +270,7 @@ namespace BriviLin
                             break;
                     }
                     idx = idx + 1;
-                    if (idx >= m_sRaceKeyStringLength)
+                    if (idx >= keyLength)
                         break;
                 }
                 m_sRaceKeyString = strNichiji;
@@ -279,13 +279,13 @@ namespace BriviLin
 
         public string GetR()
         {
-            int m_sRaceKeyStringLength, idx;
+            int keyLength, idx;
             string R = "";
 
             idx = 0;
-            m_sRaceKeyStringLength = m_sRaceKeyString.Length;
+            keyLength = m_sRaceKeyString.Length;
 
-            if (idx < m_sRaceKeyStringLength)
+            if (idx < keyLength)
             {
                 while (true)
                 {
@@ -297,7 +297,7 @@ namespace BriviLin
                             break;
                     }
                     idx = idx + 1;
-                    if (idx >= m_sRaceKeyStringLength)
+                    if (idx >= keyLength)
                         break;
                 }
             }
@@ -307,13 +307,13 @@ namespace BriviLin
 
         public void SetR(string RHS)
         {
-            int m_sRaceKeyStringLength, idx;
+            int keyLength, idx;
             string strR = "";
 
             idx = 0;
-            m_sRaceKeyStringLength = m_sRaceKeyString.Length;
+            keyLength = m_sRaceKeyString.Length;
 
-            if (idx < m_sRaceKeyStringLength)
+            if (idx < keyLength)
             {
                 while (true)
                 {
@@ -328,7 +328,7 @@ namespace BriviLin
                             break;
                     }
                     idx = idx + 1;
-                    if (idx >= m_sRaceKeyStringLength)
+                    if (idx >= keyLength)
                         break;
                 }
                 m_sRaceKeyString = strR;
@@ -413,8 +413,8 @@ namespace BriviLin
 
         public void SetReadableString(string RHS)
         {
-            int i = 0, m_sRaceKeyStringLength = 0;
-            int l = 0, dblKaimeIndex, dblCount;
+            int i = 0, position = 0;
+            int l = 0, kaimeIndex, start;
 
             m_sRaceKeyString = RHS.Substring(0, 12);
             m_intHoushiki = Convert.ToInt32(RHS.Substring(12, 2));
@@ -432,26 +432,26 @@ namespace BriviLin
 
             m_lNumUnit = Convert.ToInt32(RHS.Substring(18, 5));
 
-            dblKaimeIndex = 0;
-            dblCount = 23;
+            kaimeIndex = 0;
+            start = 23;
             while (true)
             {
                 i = 0;
-                m_sRaceKeyStringLength = dblCount;
+                position = start;
                 while (true)
                 {
                     l = i + 1;
-                    SetKaime(dblKaimeIndex + 1, l, RHS.Substring(m_sRaceKeyStringLength, 1) == "1");
+                    SetKaime(kaimeIndex + 1, l, RHS.Substring(position, 1) == "1");
                     i = l;
-                    m_sRaceKeyStringLength++;
+                    position++;
 
                     if (i >= 18)
                         break;
                 }
-                dblKaimeIndex = dblKaimeIndex + 1;
-                dblCount = m_sRaceKeyStringLength;
+                kaimeIndex = kaimeIndex + 1;
+                start = position;
 
-                if (m_sRaceKeyStringLength >= 77)
+                if (position >= 77)
                     break;
             }
         }

@@ -11,7 +11,7 @@ namespace BriviLin
 {
     public class DepositWithdrawBase : IpatBase
     {
-        protected string sokuPatAuthenticationInfomation;
+        protected string sokuPatAuthenticationInformation;
         protected string mParameter;
         protected string bankCode;
         protected string cookie;
@@ -23,7 +23,7 @@ namespace BriviLin
         public int sendScreenFrameRequest()
         {
             HttpResponseMessage httpResponseMessage = null;
-            string str = null;
+            string setCookie = null;
             try
             {
                 Dictionary<string, string> dictionary = new Dictionary<string, string>();
@@ -51,17 +51,17 @@ namespace BriviLin
                     enumerator = values.GetEnumerator();
                     if (enumerator.MoveNext())
                     {
-                        str = enumerator.Current;
+                        setCookie = enumerator.Current;
                     }
                 }
-                int startIndex = str.IndexOf("{");
-                int length = str.IndexOf(";") - startIndex;
-                string s = str.Substring(startIndex, length);
-                MemoryStream stream = new MemoryStream(Encoding.GetEncoding("UTF-8").GetBytes(s));
+                int startIndex = setCookie.IndexOf("{");
+                int length = setCookie.IndexOf(";") - startIndex;
+                string screenFrameJson = setCookie.Substring(startIndex, length);
+                MemoryStream stream = new MemoryStream(Encoding.GetEncoding("UTF-8").GetBytes(screenFrameJson));
                 ScreenFrameResponse screenFrameResponse = new ScreenFrameResponse();
                 DataContractJsonSerializer serializer = new DataContractJsonSerializer(screenFrameResponse.GetType());
                 screenFrameResponse = (ScreenFrameResponse)serializer.ReadObject(stream);
-                this.sokuPatAuthenticationInfomation = screenFrameResponse.nbc;
+                this.sokuPatAuthenticationInformation = screenFrameResponse.nbc;
             }
             catch (Exception exception)
             {
@@ -80,14 +80,14 @@ namespace BriviLin
             try
             {
                 Uri location = null;
-                string str = null;
+                string setCookie = null;
                 HttpResponseMessage httpResponseMessage = null;
                 System.Net.Http.Headers.HttpHeaders headers = null;
                 Dictionary<string, string> dictionary = new Dictionary<string, string>();
                 dictionary.Add(Const.PARAM_INETID, this.subscriberInformation.inetId);
                 dictionary.Add(Const.PARAM_UH, this.subscriberInformation.operationDate);
                 dictionary.Add(Const.PARAM_U, this.subscriberInformation.userInformation);
-                dictionary.Add(Const.PARAM_NBC, this.sokuPatAuthenticationInfomation);
+                dictionary.Add(Const.PARAM_NBC, this.sokuPatAuthenticationInformation);
                 dictionary.Add(Const.PARAM_I, this.subscriberInformation.subscriberNumber);
                 dictionary.Add(Const.PARAM_NBF, this.subscriberInformation.memberType.Substring(0, 1));
                 dictionary.Add(Const.PARAM_MPNF, this.subscriberInformation.memberType.Substring(1, 1));
@@ -104,7 +104,7 @@ namespace BriviLin
                     return this.errorInformation.resultCode;
                 }
                 location = httpResponseMessage.Headers.Location;
-                string str2 = null;
+                string menuCookie = null;
                 headers = httpResponseMessage.Headers;
                 IEnumerable<string> values = null;
                 IEnumerator<string> enumerator = null;
@@ -113,10 +113,10 @@ namespace BriviLin
                     enumerator = values.GetEnumerator();
                     if (enumerator.MoveNext())
                     {
-                        str2 = enumerator.Current;
+                        menuCookie = enumerator.Current;
                     }
                 }
-                httpClient.DefaultRequestHeaders.Add("Cookie", str2);
+                httpClient.DefaultRequestHeaders.Add("Cookie", menuCookie);
                 httpResponseMessage = httpClient.GetAsync(location).Result;
                 if (httpResponseMessage.StatusCode != System.Net.HttpStatusCode.OK)
                 {

@@ -84,7 +84,7 @@ namespace BriviLin
         {
             string responseString = null;
 
-            int subIndex1;
+            int dateIndex;
 
             HttpResponseMessage res = null;
 
@@ -100,8 +100,8 @@ namespace BriviLin
                 {
                     errorInformation.errorMessage = Const.AUTH_CONNECTION_ERROR_MSG;
                     errorInformation.resultCode = Const.AUTH_CONNECTION_ERROR;
-                    ErrorScreen forPreDispErr3 = new ErrorScreen(errorInformation);
-                    forPreDispErr3.initialDisplay(false);
+                    ErrorScreen errorScreen = new ErrorScreen(errorInformation);
+                    errorScreen.initialDisplay(false);
                     return errorInformation.resultCode;
                 }
 
@@ -112,8 +112,8 @@ namespace BriviLin
                 {
                     errorInformation.errorMessage = Const.BETTING_RECEPTION_TIMEOVER_MSG;
                     errorInformation.resultCode = Const.BETTING_RECEPTION_TIMEOVER;
-                    ErrorScreen forPreDispErr1 = new ErrorScreen(errorInformation);
-                    forPreDispErr1.initialDisplay(false);
+                    ErrorScreen errorScreen = new ErrorScreen(errorInformation);
+                    errorScreen.initialDisplay(false);
                     return errorInformation.resultCode;
                 }
 
@@ -121,9 +121,9 @@ namespace BriviLin
                 // marker's length) + 1 = 115, so one character after the marker is skipped and
                 // characters 115 to 120 become the six-character date. If the page ends sooner,
                 // Substring throws and the catch returns 303.
-                subIndex1 = responseString.IndexOf(Const.SEARCH_OPERATION_DATE);
-                subIndex1 = Const.SEARCH_OPERATION_DATE.Length + subIndex1 + 1;
-                string operationDate = responseString.Substring(subIndex1, Const.OPERATION_DATE_DIGIT);
+                dateIndex = responseString.IndexOf(Const.SEARCH_OPERATION_DATE);
+                dateIndex = Const.SEARCH_OPERATION_DATE.Length + dateIndex + 1;
+                string operationDate = responseString.Substring(dateIndex, Const.OPERATION_DATE_DIGIT);
                 subscriberInformation.operationDate = operationDate;
 
             }
@@ -131,8 +131,8 @@ namespace BriviLin
             {
                 errorInformation.errorMessage = Const.AUTH_CONNECTION_ERROR_MSG;
                 errorInformation.resultCode = Const.AUTH_CONNECTION_ERROR;
-                ErrorScreen forPreDispErr2 = new ErrorScreen(errorInformation);
-                forPreDispErr2.initialDisplay(false);
+                ErrorScreen errorScreen = new ErrorScreen(errorInformation);
+                errorScreen.initialDisplay(false);
                 return errorInformation.resultCode;
             }
             return 0;
@@ -179,8 +179,8 @@ namespace BriviLin
                         errorInformation.errorMessage = Const.DEPOSIT_WITHDRAW_AFTER_BALANCE_GET_ERROR_MSG;
                         errorInformation.resultCode = Const.DEPOSIT_WITHDRAW_AFTER_BALANCE_GET_ERROR;
                     }
-                    ErrorScreen forPreDispErr7 = new ErrorScreen(errorInformation);
-                    forPreDispErr7.initialDisplay(false);
+                    ErrorScreen errorScreen = new ErrorScreen(errorInformation);
+                    errorScreen.initialDisplay(false);
                     return errorInformation.resultCode;
                 }
 
@@ -229,8 +229,8 @@ namespace BriviLin
                     errorInformation.errorMessage = Const.DEPOSIT_WITHDRAW_AFTER_BALANCE_GET_ERROR_MSG;
                     errorInformation.resultCode = Const.DEPOSIT_WITHDRAW_AFTER_BALANCE_GET_ERROR;
                 }
-                ErrorScreen forPreDispErr8 = new ErrorScreen(errorInformation);
-                forPreDispErr8.initialDisplay(false);
+                ErrorScreen errorScreen = new ErrorScreen(errorInformation);
+                errorScreen.initialDisplay(false);
                 return errorInformation.resultCode;
             }
             // 0 means the reply was OK, parsed, and accepted with "000".

@@ -65,35 +65,35 @@ namespace BriviLin
             }
 
 
-            var reslutCode = 0;
+            var resultCode = 0;
 
             if (this.executeMode.Equals(Const.BET_NORMAL))
             {
                 BetController betController = new BetController(this.subscriberInformation);
-                reslutCode = betController.betNormal();
+                resultCode = betController.betNormal();
             }
             else if (this.executeMode.Equals(Const.BET_WIN5))
             {
                 BetController betController = new BetController(this.subscriberInformation);
-                reslutCode = betController.betWin5();
+                resultCode = betController.betWin5();
             }
             else if (this.executeMode.Equals(Const.PURCHASE_STATUS))
             {
                 PurchaseStatusInquiryController purchaseStatusInquiryController = new PurchaseStatusInquiryController(this.subscriberInformation);
-                reslutCode = purchaseStatusInquiryController.purchaseStatusInquiry();
+                resultCode = purchaseStatusInquiryController.purchaseStatusInquiry();
             }
             else if (this.executeMode.Equals(Const.DEPOSIT))
             {
                 DepositController depositController = new DepositController(this.subscriberInformation);
-                reslutCode = depositController.deposit();
+                resultCode = depositController.deposit();
             }
             else if (this.executeMode.Equals(Const.WITHDRAW))
             {
                 WithdrawController withdrawController = new WithdrawController(this.subscriberInformation);
-                reslutCode = withdrawController.withdraw();
+                resultCode = withdrawController.withdraw();
             }
 
-            return reslutCode;
+            return resultCode;
         }
 
 

@@ -27,17 +27,17 @@ namespace BriviLin
 
         public PurchaseStatusInquiryScreen(PurchaseStatusInquiryInformation purchaseStatusInquiryInformation)
         {
-            bool flag = false;
+            bool initialized = false;
 
             try
             {
                 this.InitializeComponent();
                 this.purchaseStatusInquiryInformation = purchaseStatusInquiryInformation;
-                flag = true;
+                initialized = true;
             }
             finally
             {
-                if (!flag)
+                if (!initialized)
                 {
                     base.Dispose(true);
                 }

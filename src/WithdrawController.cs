@@ -141,10 +141,10 @@ namespace BriviLin
 
                 //レスポンスのタイトルが正常の場合
                 var resultByte = responseMessage.Content.ReadAsByteArrayAsync().Result;
-                var content1 = System.Text.Encoding.GetEncoding("shift_jis").GetString(resultByte);
+                var html = System.Text.Encoding.GetEncoding("shift_jis").GetString(resultByte);
 
                 WebBrowser web = new WebBrowser();
-                web.DocumentText = content1;
+                web.DocumentText = html;
 
                 while (web.ReadyState != WebBrowserReadyState.Complete)
                 {
@@ -217,10 +217,10 @@ namespace BriviLin
 
                 //レスポンスのタイトルが正常の場合
                 var resultByte = responseMessage.Content.ReadAsByteArrayAsync().Result;
-                var content1 = System.Text.Encoding.GetEncoding("shift_jis").GetString(resultByte);
+                var html = System.Text.Encoding.GetEncoding("shift_jis").GetString(resultByte);
 
                 WebBrowser web = new WebBrowser();
-                web.DocumentText = content1;
+                web.DocumentText = html;
 
                 while (web.ReadyState != WebBrowserReadyState.Complete)
                 {

@@ -56,12 +56,12 @@ namespace msclr.interop
 
         private void Release()
         {
-            Module1.xs(_ptr);
+            UnmanagedString.Free(_ptr);
         }
 
         private void FreeMemory()
         {
-            Module1.xs(_ptr);
+            UnmanagedString.Free(_ptr);
         }
 
         protected virtual void Dispose(bool disposing)
@@ -69,7 +69,7 @@ namespace msclr.interop
             if (disposing)
             {
                 // Dispose of allocated memory here.
-                Module1.xs(_ptr);
+                UnmanagedString.Free(_ptr);
             }
             else
             {
@@ -84,10 +84,10 @@ namespace msclr.interop
         }
     }
 
-    internal static unsafe class Module1
+    internal static unsafe class UnmanagedString
     {
         // Frees the unmanaged string that a context node holds.
-        public static void xs(void* ptr)
+        public static void Free(void* ptr)
         {
             if (ptr != null)
                 Marshal.FreeHGlobal(new IntPtr(ptr));
