@@ -460,8 +460,8 @@ namespace BriviLin {
             betCount.Text = "投票ベット数：" + string.Format("{0:#,0}", betCountData);
 
             // 購入可能点数表示
-            long numberMoneyToMakeUp = long.Parse(balanceInformation.Substring(0, 5));
-            numberPurchases.Text = string.Format("{0:#,0}", numberMoneyToMakeUp) + "件";
+            long numberPurchasesData = long.Parse(balanceInformation.Substring(0, 5));
+            numberPurchases.Text = string.Format("{0:#,0}", numberPurchasesData) + "件";
 
             // 購入限度額表示
             long purchaseLimitData = long.Parse(balanceInformation.Substring(5, 10)) * Const.PURCHASE_UNIT;
